@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class CFX_Demo_RandomDirectionTranslate : MonoBehaviour
+{
+	public bool gravity = false;
+	public float speed = 30;
+	public Vector3 baseDir = Vector3.zero, axis = Vector3.forward;
+	
+	private Vector3 dir;
+
+	void Start()
+	{
+		dir = new Vector3(
+			Random.Range(0f, 360f),
+			Random.Range(0f, 360f),
+			Random.Range(0f, 360f)). normalized;
+		// The default forward axis keeps only z of the normalized vector, and baseDir then offsets
+		// it.
+		dir.Scale(axis);
+		dir += baseDir;
+	}
+	void Update()
+	{
+		transform.Translate(dir * speed * Time.deltaTime);
+
+		if(gravity)
+		{
+			transform.Translate(Physics.gravity * Time.deltaTime);
+		}
+	}
+}

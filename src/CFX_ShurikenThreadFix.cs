@@ -1,0 +1,32 @@
+using UnityEngine;
+using System.Collections;
+
+public class CFX_ShurikenThreadFix : MonoBehaviour
+{
+	private ParticleSystem[] systems;
+
+	void OnEnable() 
+	{
+		systems = GetComponentsInChildren<ParticleSystem>();
+	
+		foreach(ParticleSystem ps in systems)
+		{
+			// Emission stays off for one frame, then WaitFrame turns it back on and restarts every
+			// system.
+			ps.enableEmission = false;
+		}
+		
+		StartCoroutine("WaitFrame");
+	}
+	
+	IEnumerator WaitFrame() 
+	{
+		yield return null;
+		
+		foreach(ParticleSystem ps in systems)
+		{
+			ps.enableEmission = true;
+			ps.Play(true);
+		}
+    }
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+
+/// <summary>
+/// 캐릭터의 목소리를 내주는 스크립트 던질준비가 완료될때까지의 이팩트와 캐릭터 위치 이동 .
+/// 던지면서 넘어지는 와중의 이팩트와 캐릭터의 위치 이동 컨트롤.
+/// 던졌을때 포물선과 만약 갱신이 되었을 경우의 캐릭터 이펙트와 이동 .
+/// </summary>
+public class CSAthleteVoicePlay : MonoBehaviour
+{
+	protected static CSAthleteVoicePlay instance;
+
+	protected CSGlobalDefineScript.ATHLETE_TYPE ThisAthlete;
+
+	public static CSAthleteVoicePlay Instance
+	{
+		get
+		{
+			if (instance == null)
+			{
+				return null;
+			}
+
+			return instance;
+		}
+	}
+
+	void Awake ()
+	{
+		instance = this;
+	}
+
+	//  캐릭터 목소리 내주는 각각의 함수
+	public void Ikimasu()
+	{
+		CSAudioManagerVoices.PlaySound(0);
+	}
+
+	public void StartRotate ()
+	{
+		CSAudioManagerVoices.PlaySound (1);
+	}
+
+	public void Rotate ()
+	{
+		// Gives 0 or 1, so this plays voice 1 or 2; the other helpers offset the same pick by 3, 5
+		// and 7.
+		int randomSelect = (int)(Random.value * 10) % 2;
+
+		CSAudioManagerVoices.PlaySound (randomSelect + 1);
+	}
+
+	public void SuccessNormal () 
+	{
+		int randomSelect = (int)(Random.value * 10) % 2;
+
+		CSAudioManagerVoices.PlaySound (randomSelect + 3);
+	}
+
+	public void SuccessHiScore () 
+	{
+		int randomSelect = (int)(Random.value * 10) % 2;
+
+		Debug.Log ("randomSelect : " + randomSelect);
+		CSAudioManagerVoices.PlaySound (randomSelect + 5);
+	}
+
+	public void ResultFail () 
+	{
+		int randomSelect = ((int)(Random.value * 10) % 2);
+
+		CSAudioManagerVoices.PlaySound (randomSelect + 7);
+	}
+
+	public void ThrowFail () 
+	{
+		// Index 9 matches ATHLETE_VOICE.FAIL_THROW.
+		CSAudioManagerVoices.PlaySound (9);
+	}
+}
