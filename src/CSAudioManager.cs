@@ -62,6 +62,7 @@ public class CSAudioManager : MonoBehaviour
         RESULT_WIN,
         VOICE_SUCCESS3_YATTA,
         CoinSound,
+        MUSIC_PLAY = 3,
     };
 
 	protected static CSAudioManager s_Instance;
