@@ -5,6 +5,14 @@ public class CSCheckIAPSupported : MonoBehaviour
 {
     public IAPWarningPanel m_IAPWarningPanel;
 
+    void Start()
+    {
+        if (!GoogleIABDelegate.isBillSupported)
+        {
+            DisableIAP();
+        }
+    }
+
     //Disable IAP buttons. This method does not change the script's internal value. It just convert a regular
     //button to a button with a Warning Panel explaining the IAP is not available on the device or OS.
     public void DisableIAP()

@@ -28,6 +28,7 @@ public class UISprite : UIBasicSprite
 public class UILabel : UIWidget
 {
     public string text { get; set; } = "";
+    public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 1f);
 }
 
 public class UITexture : UIWidget

@@ -1,0 +1,51 @@
+using System;
+using System.Reflection;
+using System.Reflection.Emit;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the app afresh for each test: the game's statics as at first start, an empty engine.
+public static class Fresh
+{
+    public static void Reset()
+    {
+        foreach (Type type in typeof(CSGameManager).Assembly.GetTypes())
+        {
+            if (type.IsGenericTypeDefinition)
+            {
+                continue;
+            }
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly)
+                {
+                    field.SetValue(null, null);
+                }
+            }
+            if (type.TypeInitializer != null)
+            {
+                DynamicMethod init = new DynamicMethod("Init", null, Type.EmptyTypes, type.Module, true);
+                ILGenerator il = init.GetILGenerator();
+                il.Emit(OpCodes.Call, type.TypeInitializer);
+                il.Emit(OpCodes.Ret);
+                ((Action)init.CreateDelegate(typeof(Action)))();
+            }
+        }
+        Engine.Reset();
+    }
+
+    public static void Frames(float seconds)
+    {
+        for (float t = 0; t < seconds - 0.001f; t += 1f / 30f)
+        {
+            Engine.Step(1f / 30f);
+        }
+    }
+
+    public static T Make<T>(string name) where T : Component
+    {
+        return new GameObject(name).AddComponent<T>();
+    }
+}
