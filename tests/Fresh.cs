@@ -36,6 +36,22 @@ public static class Fresh
         Engine.Reset();
     }
 
+    public static void Start()
+    {
+        Reset();
+        Host.Start(null);
+    }
+
+    public static string Run(params string[] lines)
+    {
+        string answer = null;
+        foreach (string line in lines)
+        {
+            answer = Host.Run(line);
+        }
+        return answer;
+    }
+
     public static void Frames(float seconds)
     {
         for (float t = 0; t < seconds - 0.001f; t += 1f / 30f)
