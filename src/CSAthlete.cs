@@ -205,6 +205,7 @@ public class CSAthlete : MonoBehaviour
 
 		if (this.PlayerArray[i].m_Body) {
 			AthleteInstance = Instantiate (this.PlayerArray[i].m_Body, Vector2.zero, Quaternion.identity) as GameObject;
+			AthleteAnimation = AthleteInstance.GetComponentInChildren<Animation> ();
 		}
   }
 }

@@ -195,9 +195,8 @@ public class CSAudioManager : MonoBehaviour
 			// starts from the source that is now playing.
 			if(tweenT >= 1){
 				m_IsFade = false;
-				// The old source is only set to volume 0, not stopped, so it keeps playing
-				// silently.
 				m_CurrentMusicSource.volume = 0;
+				m_CurrentMusicSource.Stop();
                 if (m_CurrentMusicSource == m_MusicSource1) {
                     m_CurrentMusicSource = m_MusicSource2;
                 } else {
@@ -472,7 +471,7 @@ public class CSAudioManager : MonoBehaviour
 
 	/// <summary>
 	/// A Duration of 0 with IsFade true still goes through HOTween. Both sources are set, including
-	/// the silent one, which the next cross-fade overwrites anyway. m_MusicVolume is not changed,
+	/// the stopped one, which the next cross-fade overwrites anyway. m_MusicVolume is not changed,
 	/// so Update fades use the old value.
 	/// </summary>
 	public static void SetMusicVolume(float val, bool IsFade = false, float Duration = 0f)

@@ -14,12 +14,14 @@ public class SoundOption : MonoBehaviour
             TurnOff.SetActive(false);
             CSAudioManager.m_AudioManager.m_MusicVolume = 0.8f;
             CSAudioManager.m_AudioManager.m_SoundVolume = 0.8f;
+            CSAudioManager.SetMusicVolume(0.8f);
         }
         else if(!TurnOff.activeInHierarchy)
         {
             TurnOff.SetActive(true);
             CSAudioManager.m_AudioManager.m_MusicVolume = 0f;
             CSAudioManager.m_AudioManager.m_SoundVolume = 0f;
+            CSAudioManager.SetMusicVolume(0f);
         }
     }
 }
