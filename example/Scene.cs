@@ -97,6 +97,7 @@ public static class Scene
         var iapWarningObj = Obj("IAPWarningPanel", dialogs, true, 1500, 5);
         var iapWarning = iapWarningObj.AddComponent<IAPWarningPanel>();
         Label("IAPWarningText", iapWarningObj, "In-app purchase is not available on this device.");
+        On(Button("IAPWarningCloseButton", iapWarningObj), () => ((RectTransform)iapWarningObj.transform).anchoredPosition = new Vector2(1500, 5));
 
         var locCanvas = Obj("LocaliztionCanvas", null, true, 0, 2000);
         Label("StartText", locCanvas, "", true);
@@ -258,7 +259,7 @@ public static class Scene
         var outfitButton = Button("OutfitButton", home);
         var outfitUi = MenuSwitch(outfitButton, home, outfitMenu);
         On(outfitButton, () => outfitMenu.SetActive(true), outfitUi.currentMenuOut, outfitUi.nextMenuIn, outfitUi.OutfitPosition,
-            down.DownButtonAreaIn, outfitBack.BackButtonIn, popUp.HairMenuPopUp, scroll.ScrollMenuIn);
+            down.DownButtonAreaIn, down.Hair.GetComponent<OutfitMenuBtn>().FocusButton, outfitBack.BackButtonIn, popUp.CloseAll, popUp.HairMenuPopUp, scroll.ScrollMenuIn);
 
         var characters = new GameObject[Characters.Length];
         for (int i = 0; i < Characters.Length; i++)
