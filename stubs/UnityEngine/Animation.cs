@@ -105,11 +105,6 @@ namespace UnityEngine
             Set(name, true);
         }
 
-        public void ResetTrigger(string name)
-        {
-            Set(name, false);
-        }
-
         public void Play(string stateName)
         {
             m_State = stateName;

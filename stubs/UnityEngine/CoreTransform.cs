@@ -182,11 +182,6 @@ namespace UnityEngine
             return Div(Quaternion.Inverse(rotation) * (p - position), lossyScale);
         }
 
-        public Vector3 TransformDirection(Vector3 d)
-        {
-            return rotation * d;
-        }
-
         public void Rotate(Vector3 eulerAngles)
         {
             Rotate(eulerAngles, Space.Self);
@@ -220,11 +215,6 @@ namespace UnityEngine
         public void Translate(Vector3 translation)
         {
             position = position + rotation * translation;
-        }
-
-        public void LookAt(Transform target)
-        {
-            forward = target.position - position;
         }
 
         public IEnumerator GetEnumerator()

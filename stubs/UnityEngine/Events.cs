@@ -30,11 +30,6 @@ namespace UnityEngine.Events
             Calls.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            Calls.Remove(call);
-        }
-
         public void Invoke()
         {
             foreach (Delegate d in Calls.ToArray())

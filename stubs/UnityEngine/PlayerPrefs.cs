@@ -63,11 +63,6 @@ namespace UnityEngine
             s_Values[key] = value ?? "";
         }
 
-        public static void DeleteKey(string key)
-        {
-            s_Values.Remove(key);
-        }
-
         public static void DeleteAll()
         {
             s_Values.Clear();
