@@ -159,7 +159,7 @@ public static class Scene
 
         var dressButton = Button("DressButton", home);
         dressButton.gameObject.AddComponent<Animator>();
-        var dressingPanel = Obj("DressingPanel", home, true);
+        var dressingPanel = Obj("DressingPanel", null, true);
         var dressingRoom = Obj("DressingRoom", home, true);
         dressingRoom.SetActive(false);
         var dressBackButton = Button("DressingBackButton", home);

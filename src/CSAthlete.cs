@@ -105,6 +105,13 @@ public class CSAthlete : MonoBehaviour
 
     if (playerNum > 0) 
     {
+      if (m_AnimationDataKeeper == null)
+      {
+        m_AnimationDataKeeper = Instantiate(this.PlayerArray[0].m_Body, Vector3.zero, Quaternion.identity) as GameObject;
+        m_AnimationKeepData = m_AnimationDataKeeper.GetComponentInChildren<Animation>();
+        m_AnimationDataKeeper.SetActive(false);
+      }
+
       // Only non-zero players copy clips from the kept animation data into the athlete's
       // animation.
       foreach (AnimationState animeState in m_AnimationKeepData.animation) 

@@ -225,6 +225,11 @@ public class ComponentsTests
         Assert.True(CSHammerVoicePlay.CheckPlaying());
         CSHammerVoicePlay.StopSound();
         Assert.False(CSHammerVoicePlay.CheckPlaying());
+        CSHammerVoicePlay.SetLoop(false);
+        CSHammerVoicePlay.PlaySound((int)CSHammerVoicePlay.HAMMER_SOUND.HAMMER_LANDING);
+        Fresh.Frames(2.5f);
+        CSHammerVoicePlay.SetLoop(true);
+        Assert.False(CSHammerVoicePlay.CheckPlaying());
         CSHammerVoicePlay.PlaySound(9);
         Assert.False(CSHammerVoicePlay.CheckPlaying());
         Assert.Empty(Debug.Errors);
@@ -472,6 +477,10 @@ public class ComponentsTests
         button.SendMessage("OnClick");
         Assert.True(body == null);
         Assert.Equal(new[] { "Body0(Clone)", "Voice0(Clone)" }, Children(athlete));
+
+        athlete.Athlete(1);
+        Assert.Equal(new[] { "Body1(Clone)", "Voice1(Clone)" }, Children(athlete));
+        Assert.Equal(new[] { "Rotate", "Throw" }, athlete.switchAthlete.GetComponent<Animation>().Cast<AnimationState>().Select(s => s.name));
         Assert.Empty(Debug.Errors);
     }
 

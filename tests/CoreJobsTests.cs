@@ -31,6 +31,8 @@ public class CoreJobsTests
     {
         Fresh.Reset();
         Modules();
+        Engine.Step(1f / 30f);
+        Assert.Null(GameObject.Find("LogoPanel(Clone)"));
         Fresh.Frames(0.1f);
         GameObject logo = GameObject.Find("LogoPanel(Clone)");
         Assert.Same(CSGameManager.Instance.m_UIAnchor.transform, logo.transform.parent);

@@ -216,12 +216,14 @@ public class DressingRoomTests
         Shows("InfoPanel", "InfoPanelIn=False");
         Shows("DressButton", "DressButtonShow=False");
         Shows("DressingRoom", ": active");
+        Shows("DressingPanel", "anchoredPosition (0, 0)");
         Shows("PlayButton", "inactive");
         Shows("RewardPanel4.6", "anchoredPosition (1000, 0)");
         Shows("Kirara(Clone)", "position (0, 0.2, -1.1)", "ChangeCloth=0");
         Fresh.Run("click DressingBackButton");
         Shows("DressButton", "DressButtonShow=True");
         Shows("DressingRoom", "inactive");
+        Shows("DressingPanel", "anchoredPosition (1000, 0)");
         Shows("DressingBackButton", "inactive");
         Shows("PlayButton", ": active");
         Shows("RewardPanel4.6", "anchoredPosition (0, 0)");

@@ -41,14 +41,12 @@ public class InvGameItem
         Lazy
     }
 
-    public readonly int id;
     public readonly InvBaseItem baseItem;
     public Quality quality = Quality.Sturdy;
     public int itemLevel = 1;
 
     public InvGameItem(int id, InvBaseItem bi)
     {
-        this.id = id;
         baseItem = bi;
     }
 }

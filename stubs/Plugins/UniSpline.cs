@@ -5,19 +5,6 @@ public class UniSplineComponent : MonoBehaviour
 {
     public Vector3[] points = new Vector3[0];
 
-    public float Length
-    {
-        get
-        {
-            float length = 0f;
-            for (int i = 1; i < points.Length; i++)
-            {
-                length += Vector3.Distance(points[i - 1], points[i]);
-            }
-            return length;
-        }
-    }
-
     public Vector3 GetPositionAtDistance(float distance)
     {
         if (points.Length == 0)

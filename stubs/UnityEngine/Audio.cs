@@ -32,11 +32,6 @@ namespace UnityEngine
             get { return s_Volume; }
             set { s_Volume = value; }
         }
-
-        internal static void Reset()
-        {
-            s_Volume = 1f;
-        }
     }
 
     public sealed class AudioSource : Behaviour
@@ -70,7 +65,11 @@ namespace UnityEngine
             get { return m_Loop; }
             set
             {
-                if (m_Loop && !value && isPlaying)
+                if (!isPlaying)
+                {
+                    m_Playing = false;
+                }
+                else if (m_Loop && !value)
                 {
                     m_PlayStart = Time.time - time;
                 }

@@ -64,11 +64,6 @@ namespace UnityEngine
             return (Object)MemberwiseClone();
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original);
-        }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             Object clone = Cloner.Clone(original, position, rotation);
@@ -540,11 +535,6 @@ namespace UnityEngine
         {
             return Engine.IsInvoking(this, methodName);
         }
-
-        public void CancelInvoke()
-        {
-            Engine.CancelInvoke(this);
-        }
     }
 
     public class YieldInstruction
@@ -557,6 +547,7 @@ namespace UnityEngine
         internal MonoBehaviour m_Owner;
         internal object m_Wait;
         internal bool m_Done;
+        internal int m_Frame;
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -595,11 +586,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
     {
     }
 

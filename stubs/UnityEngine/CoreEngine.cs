@@ -21,6 +21,7 @@ namespace UnityEngine
         static readonly List<PendingInvoke> s_Invokes = new List<PendingInvoke>();
         static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+        static int s_Frame;
 
         public static event Action OnFrame;
         public static event Action OnReset;
@@ -79,6 +80,7 @@ namespace UnityEngine
         {
             Time.deltaTime = dt;
             Time.time += dt;
+            s_Frame++;
             foreach (MonoBehaviour b in Behaviours())
             {
                 if (!b.m_Started && b.m_Awoken && Runs(b))
@@ -260,7 +262,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine co = new Coroutine { m_Routine = routine, m_Owner = owner };
+            Coroutine co = new Coroutine { m_Routine = routine, m_Owner = owner, m_Frame = s_Frame };
             Advance(co);
             if (!co.m_Done)
             {
@@ -294,7 +296,7 @@ namespace UnityEngine
         {
             foreach (Coroutine co in s_Coroutines.ToArray())
             {
-                if (co.m_Done)
+                if (co.m_Done || co.m_Frame == s_Frame)
                 {
                     continue;
                 }
@@ -548,16 +550,6 @@ namespace UnityEngine
     public static class Resources
     {
         internal static readonly Dictionary<string, Object> s_Assets = new Dictionary<string, Object>();
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path, typeof(T)) as T;
-        }
 
         public static Object Load(string path, Type systemTypeInstance)
         {

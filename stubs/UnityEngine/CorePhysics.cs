@@ -157,10 +157,5 @@ namespace UnityEngine
         {
             get { return m_Collider; }
         }
-
-        public GameObject gameObject
-        {
-            get { return m_Collider.gameObject; }
-        }
     }
 }

@@ -20,14 +20,6 @@ namespace UnityEngine
             }
         }
 
-        public void Stop(bool withChildren = true)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
-            {
-                ps.m_Played = false;
-            }
-        }
-
         public bool IsAlive(bool withChildren = true)
         {
             foreach (ParticleSystem ps in Systems(withChildren))
