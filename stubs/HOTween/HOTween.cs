@@ -56,6 +56,8 @@ namespace Holoville.HOTween
 
         internal abstract void Render(int loop, float local);
 
+        internal abstract int KillTarget(object target);
+
         internal void GoTo(float t)
         {
             float prevU = time - delay;
@@ -167,9 +169,14 @@ namespace Holoville.HOTween
             }
         }
 
-        internal object Target
+        internal override int KillTarget(object p_target)
         {
-            get { return target; }
+            if (killed || !ReferenceEquals(target, p_target))
+            {
+                return 0;
+            }
+            killed = true;
+            return 1;
         }
 
         internal override bool TargetGone()
@@ -406,22 +413,12 @@ namespace Holoville.HOTween
             return duration;
         }
 
-        internal int KillTarget(object target)
+        internal override int KillTarget(object target)
         {
             int count = 0;
             foreach (Member member in members)
             {
-                Tweener tweener = member.component as Tweener;
-                Sequence sequence = member.component as Sequence;
-                if (tweener != null && !tweener.killed && ReferenceEquals(tweener.Target, target))
-                {
-                    tweener.killed = true;
-                    count++;
-                }
-                else if (sequence != null)
-                {
-                    count += sequence.KillTarget(target);
-                }
+                count += member.component.KillTarget(target);
             }
             return count;
         }
@@ -474,21 +471,11 @@ namespace Holoville.HOTween
         public static int Kill(object p_target)
         {
             int count = 0;
-            foreach (ABSTweenComponent component in running.ToArray())
+            foreach (ABSTweenComponent component in running)
             {
-                Tweener tweener = component as Tweener;
-                Sequence sequence = component as Sequence;
-                if (tweener != null && !tweener.killed && ReferenceEquals(tweener.Target, p_target))
-                {
-                    tweener.killed = true;
-                    running.Remove(tweener);
-                    count++;
-                }
-                else if (sequence != null)
-                {
-                    count += sequence.KillTarget(p_target);
-                }
+                count += component.KillTarget(p_target);
             }
+            running.RemoveAll(c => c.killed);
             return count;
         }
 
@@ -526,10 +513,6 @@ namespace Holoville.HOTween
                 if (component.complete && component.autoKill)
                 {
                     component.killed = true;
-                }
-                if (component.killed)
-                {
-                    running.Remove(component);
                 }
             }
             running.RemoveAll(c => c.killed || c.owner != null);

@@ -32,42 +32,23 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        List<string> m_Names = new List<string>();
-        List<object> m_Values = new List<object>();
+        Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
         string m_State;
         float m_StateStart;
 
         public IReadOnlyDictionary<string, object> Parameters
         {
-            get
-            {
-                Dictionary<string, object> all = new Dictionary<string, object>();
-                for (int i = 0; i < m_Names.Count; i++)
-                {
-                    all[m_Names[i]] = m_Values[i];
-                }
-                return all;
-            }
+            get { return m_Parameters; }
         }
 
         void Set(string name, object value)
         {
-            int i = m_Names.IndexOf(name);
-            if (i < 0)
-            {
-                m_Names.Add(name);
-                m_Values.Add(value);
-            }
-            else
-            {
-                m_Values[i] = value;
-            }
+            m_Parameters[name] = value;
         }
 
         object Get(string name)
         {
-            int i = m_Names.IndexOf(name);
-            return i < 0 ? null : m_Values[i];
+            return m_Parameters.TryGetValue(name, out object value) ? value : null;
         }
 
         public void SetBool(string name, bool value)

@@ -66,8 +66,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = Cloner.Clone(original, position, rotation);
-            return clone;
+            return Cloner.Clone(original, position, rotation);
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -203,15 +202,7 @@ namespace UnityEngine
             }
             bool wasLive = IsLive;
             m_ActiveSelf = value;
-            bool live = IsLive;
-            if (!wasLive && live)
-            {
-                Engine.Activate(this);
-            }
-            else if (wasLive && !live)
-            {
-                Engine.Deactivate(this);
-            }
+            Engine.LiveChanged(this, wasLive);
         }
 
         public void SetActiveRecursively(bool state)
@@ -324,8 +315,7 @@ namespace UnityEngine
             if (c is RectTransform rect)
             {
                 m_Transform.CopyInto(rect);
-                m_Components[0] = rect;
-                m_Transform = rect;
+                SetTransform(rect);
                 return rect;
             }
             m_Components.Add(c);

@@ -20,7 +20,7 @@ namespace UnityEngine
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<PendingInvoke> s_Invokes = new List<PendingInvoke>();
         static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
-        static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
         static int s_Frame;
 
         public static event Action OnFrame;
@@ -150,7 +150,7 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name, int parameters)
         {
-            string key = type.FullName + ":" + name + ":" + parameters;
+            (Type, string, int) key = (type, name, parameters);
             if (s_Methods.TryGetValue(key, out MethodInfo found))
             {
                 return found;
@@ -234,6 +234,19 @@ namespace UnityEngine
             foreach (Transform child in go.transform.Children())
             {
                 Activate(child.gameObject);
+            }
+        }
+
+        internal static void LiveChanged(GameObject go, bool wasLive)
+        {
+            bool live = go.IsLive;
+            if (!wasLive && live)
+            {
+                Activate(go);
+            }
+            else if (wasLive && !live)
+            {
+                Deactivate(go);
             }
         }
 
@@ -407,16 +420,7 @@ namespace UnityEngine
                     c.m_Live = false;
                     CallMessage(c, "OnDisable", null);
                 }
-                if (c.m_Awoken)
-                {
-                    CallMessage(c, "OnDestroy", null);
-                }
-                if (c is MonoBehaviour mb)
-                {
-                    StopCoroutines(mb);
-                    CancelInvoke(mb);
-                }
-                c.m_Destroyed = true;
+                DestroyComponent(c);
                 c.m_GameObject.m_Components.Remove(c);
                 return;
             }
@@ -431,19 +435,24 @@ namespace UnityEngine
             }
             foreach (Component c in go.m_Components.ToArray())
             {
-                if (c.m_Awoken && !(c is Transform))
-                {
-                    CallMessage(c, "OnDestroy", null);
-                }
-                if (c is MonoBehaviour mb)
-                {
-                    StopCoroutines(mb);
-                    CancelInvoke(mb);
-                }
-                c.m_Destroyed = true;
+                DestroyComponent(c);
             }
             go.m_Destroyed = true;
             s_Objects.Remove(go);
+        }
+
+        static void DestroyComponent(Component c)
+        {
+            if (c.m_Awoken && !(c is Transform))
+            {
+                CallMessage(c, "OnDestroy", null);
+            }
+            if (c is MonoBehaviour mb)
+            {
+                StopCoroutines(mb);
+                CancelInvoke(mb);
+            }
+            c.m_Destroyed = true;
         }
     }
 
@@ -545,7 +554,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
     }
-
 
     public static class Resources
     {

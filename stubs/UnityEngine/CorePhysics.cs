@@ -17,14 +17,15 @@ namespace UnityEngine
         {
             foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
             {
-                if (!body.isKinematic && body.useGravity)
+                if (body.isKinematic)
+                {
+                    continue;
+                }
+                if (body.useGravity)
                 {
                     body.velocity = body.velocity + gravity * dt;
                 }
-                if (!body.isKinematic)
-                {
-                    body.transform.position = body.transform.position + body.velocity * dt;
-                }
+                body.transform.position = body.transform.position + body.velocity * dt;
             }
             List<Collider> colliders = new List<Collider>();
             foreach (Collider c in Object.FindObjectsOfType<Collider>())

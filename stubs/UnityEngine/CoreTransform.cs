@@ -119,15 +119,7 @@ namespace UnityEngine
                 rotation = worldRotation;
                 m_LocalScale = m_Parent == null ? worldScale : Div(worldScale, m_Parent.lossyScale);
             }
-            bool live = gameObject.IsLive;
-            if (!wasLive && live)
-            {
-                Engine.Activate(gameObject);
-            }
-            else if (wasLive && !live)
-            {
-                Engine.Deactivate(gameObject);
-            }
+            Engine.LiveChanged(gameObject, wasLive);
         }
 
         public int childCount

@@ -9,12 +9,7 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
-        List<Delegate> m_Calls = new List<Delegate>();
-
-        internal List<Delegate> Calls
-        {
-            get { return m_Calls; }
-        }
+        internal List<UnityAction> m_Calls = new List<UnityAction>();
 
         public void RemoveAllListeners()
         {
@@ -27,14 +22,13 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call)
         {
-            Calls.Add(call);
+            m_Calls.Add(call);
         }
 
         public void Invoke()
         {
-            foreach (Delegate d in Calls.ToArray())
+            foreach (UnityAction call in m_Calls.ToArray())
             {
-                UnityAction call = (UnityAction)d;
                 Engine.Guard(() => call());
             }
         }
