@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -28,39 +27,15 @@ public class DressingRoomTests
         return Host.Run("pref " + key);
     }
 
-    static string TempFile()
-    {
-        return Path.Combine(Path.GetTempPath(), "dressing-" + Guid.NewGuid() + ".prefs");
-    }
-
-    static void StartFrom(string file, bool toRoom = true)
+    static void StartWith(Action prefs, bool toRoom = true)
     {
         Fresh.Reset();
-        Host.Start(file);
-        File.Delete(file);
-        PlayerPrefs.FilePath = null;
+        prefs();
+        Fresh.Restart();
         if (toRoom)
         {
             Fresh.Run(ToDressingRoom);
         }
-    }
-
-    static void StartWith(Action prefs, bool toRoom = true)
-    {
-        Fresh.Reset();
-        string file = TempFile();
-        PlayerPrefs.FilePath = file;
-        prefs();
-        PlayerPrefs.Save();
-        StartFrom(file, toRoom);
-    }
-
-    static void Restart()
-    {
-        string file = TempFile();
-        PlayerPrefs.FilePath = file;
-        Host.End();
-        StartFrom(file);
     }
 
     static void SetAway(int heart, double secondsAway, int passTime)
@@ -317,7 +292,8 @@ public class DressingRoomTests
         Fresh.Run("click OutfitBackButton", "click CharButton", "click Akane", "click PurchaseYes", "click CharBackButton");
         Shows("MoneyCount", "text \"500\"");
         Fresh.Run("click PlayButton", "wait 0.5");
-        Restart();
+        Fresh.Restart();
+        Fresh.Run(ToDressingRoom);
         Shows("MoneyCount", "text \"500\"");
         Assert.Equal("ClothesData = \"000000000001000022200000000000000001212\"", Pref("ClothesData"));
         Assert.Equal("CharactorData = \"1001000\"", Pref("CharactorData"));

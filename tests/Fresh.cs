@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
@@ -40,6 +41,22 @@ public static class Fresh
     {
         Reset();
         Host.Start(null);
+    }
+
+    public static void StartFrom(string prefsFile)
+    {
+        Reset();
+        Host.Start(prefsFile);
+        PlayerPrefs.FilePath = null;
+        File.Delete(prefsFile);
+    }
+
+    // Quits the app, which saves its prefs, and starts it again from them.
+    public static void Restart()
+    {
+        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "fresh-" + Guid.NewGuid() + ".prefs");
+        Host.End();
+        StartFrom(PlayerPrefs.FilePath);
     }
 
     public static string Run(params string[] lines)

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -299,18 +298,13 @@ public class RoundTests
     [Fact]
     public void CoinsEarnedAreAddedToTheBalanceAndKeptAfterARestart()
     {
-        string file = Path.Combine(Path.GetTempPath(), "roundtests-" + Guid.NewGuid() + ".prefs");
         Fresh.Start();
         Fresh.Run("wait 4");
         Assert.Equal("2000", Text("MoneyCount"));
         FinalResult(300f);
         Assert.Equal("2270", Text("MoneyCount"));
-        PlayerPrefs.FilePath = file;
-        Host.End();
-        Fresh.Reset();
-        Host.Start(file);
+        Fresh.Restart();
         Fresh.Run("wait 4");
-        File.Delete(file);
         Assert.Equal("2270", Text("MoneyCount"));
         Assert.Equal("2270", PlayerPrefs.GetString("PlayerMoney"));
         Assert.Empty(Debug.Errors);

@@ -9,22 +9,6 @@ public class TitleTests
         return CSFadeSystemScript.Instance.m_MyPanel.alpha;
     }
 
-    static void NextStart()
-    {
-        string file = Path.GetTempFileName();
-        PlayerPrefs.FilePath = file;
-        Host.End();
-        StartWith(file);
-    }
-
-    static void StartWith(string file)
-    {
-        Fresh.Reset();
-        Host.Start(file);
-        PlayerPrefs.FilePath = null;
-        File.Delete(file);
-    }
-
     [Fact]
     public void BootShowsTheLogoThenTheMainMenu()
     {
@@ -124,7 +108,7 @@ public class TitleTests
         Fresh.Run("click WarningConfirmButton");
         Assert.Empty(Debug.Errors);
 
-        NextStart();
+        Fresh.Restart();
         Fresh.Run("wait 4.1");
         Assert.Equal("WarningPanel: inactive, anchoredPosition (0, 0)", Fresh.Run("show WarningPanel"));
         Assert.Equal("clicked StartButton", Fresh.Run("click StartButton"));
@@ -136,7 +120,7 @@ public class TitleTests
     {
         string file = Path.GetTempFileName();
         File.WriteAllText(file, "string\tLanguage\tKlingon\n");
-        StartWith(file);
+        Fresh.StartFrom(file);
         Fresh.Run("wait 4.1");
         Assert.Equal("StartText: active, text \"TAP TO START\", anchoredPosition (0, 0)", Fresh.Run("show StartText"));
         Assert.Equal("Title: active, position (0, 140, 0), texture TitleEN", Fresh.Run("show Title"));
@@ -150,7 +134,7 @@ public class TitleTests
     {
         Fresh.Start();
         Fresh.Run("wait 4.1", "click LanguageButton", "click SimplifiedChineseButton", "click LanguageCloseButton");
-        NextStart();
+        Fresh.Restart();
         Fresh.Run("wait 4.1");
         Assert.Equal("StartLabel: active, text \"点击开始\", position (0, 0, 0)", Fresh.Run("show StartLabel"));
         Assert.Equal("Title: active, position (0, 140, 0), texture TitleCNS", Fresh.Run("show Title"));
