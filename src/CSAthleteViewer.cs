@@ -22,9 +22,9 @@ public class CSAthleteViewer : MonoBehaviour
 	/// </summary>
 	public void ChangeLook () {
 
-		// All children are removed first so the rebuilt body and voice do not stack on old ones.
-		foreach (Transform child in this.transform) {
-			DestroyImmediate (child.gameObject);
+		// All children are removed first, last to first, so the rebuilt body and voice do not stack on old ones.
+		for (int i = this.transform.childCount - 1; i >= 0; i--) {
+			DestroyImmediate (this.transform.GetChild (i).gameObject);
 		}
 
 		if (Athlete) {

@@ -231,8 +231,15 @@ public class CSAudioManager : MonoBehaviour
 		}
 		else
 		{
-            // Without a fade the clip replaces the current source's clip straight away.
+            // Without a fade the clip replaces the current source's clip straight away, and a
+            // cross-fade still running is ended so it cannot silence this clip.
             // m_CurrentMusicIndex is recorded in both cases.
+            if (m_IsFade) {
+                m_IsFade = false;
+                m_MusicSource1.Stop();
+                m_MusicSource2.Stop();
+                m_CurrentMusicSource.volume = m_MusicVolume;
+            }
             m_CurrentMusicSource.clip = m_MusicList[index];
             m_CurrentMusicSource.loop = loop;
             m_CurrentMusicSource.Play();
@@ -259,7 +266,7 @@ public class CSAudioManager : MonoBehaviour
 	/// <summary>
 	/// This returns the first free slot. When all slots are busy it falls back to slot 0, cutting
 	/// off whatever is playing there. The older clear coroutine for that slot can then free it
-	/// early.
+	/// early only when the same clip plays there again.
 	/// </summary>
 	private static int GetUnusedAudioObject()
 	{
@@ -281,6 +288,7 @@ public class CSAudioManager : MonoBehaviour
         m_AudioObject[ID].m_IsUse = true;
         m_AudioObject[ID].m_ThisT.position = pos;
         m_AudioObject[ID].m_Source.clip = clip;
+        m_AudioObject[ID].m_Source.volume = m_AudioManager.m_SoundVolume;
         m_AudioObject[ID].m_Source.Play();
         // The slot is held for the clip's length in seconds and then freed by ClearAudioObject. A
         // null clip throws here after Play.
@@ -299,6 +307,7 @@ public class CSAudioManager : MonoBehaviour
         // This overload leaves the slot's last position in place, so a 2D-style call may still be
         // heard from wherever that slot was last moved.
         m_AudioObject[ID].m_Source.clip = clip;
+        m_AudioObject[ID].m_Source.volume = m_AudioManager.m_SoundVolume;
         m_AudioObject[ID].m_Source.Play();
         float duration = m_AudioObject[ID].m_Source.clip.length;
 		m_AudioManager.StartCoroutine(m_AudioManager.ClearAudioObject(ID, duration));
@@ -332,16 +341,15 @@ public class CSAudioManager : MonoBehaviour
 
         m_AudioObject[ID].m_IsUse = true;
         m_AudioObject[ID].m_Source.clip = m_SoundList[index];
-        // This checks music volume, not sound volume. With m_MusicVolume at 0, effects from this
-        // method are muted too. Otherwise they play at a fixed 0.8, and the slot keeps that volume
-        // for later callers.
-        if (m_AudioManager.m_MusicVolume == 0)
+        // With m_SoundVolume at 0, effects from this method are muted. Otherwise they play at
+        // m_SoundVolume.
+        if (m_AudioManager.m_SoundVolume == 0)
         {
             m_AudioObject[ID].m_Source.volume = 0;
         }
         else
         {
-            m_AudioObject[ID].m_Source.volume = 0.8f;
+            m_AudioObject[ID].m_Source.volume = m_AudioManager.m_SoundVolume;
         }
         m_AudioObject[ID].m_Source.Play();
 
@@ -359,9 +367,8 @@ public class CSAudioManager : MonoBehaviour
 
         m_AudioObject[ID].m_IsUse = true;
         m_AudioObject[ID].m_Source.clip = m_SoundList[index];
-        // The same music-volume mute applies here. Otherwise the caller's volume is used and stays
-        // on the slot after the sound ends.
-        if (m_AudioManager.m_MusicVolume == 0)
+        // The same sound-volume mute applies here. Otherwise the caller's volume is used.
+        if (m_AudioManager.m_SoundVolume == 0)
         {
             m_AudioObject[ID].m_Source.volume = 0;
         }
@@ -386,6 +393,7 @@ public class CSAudioManager : MonoBehaviour
         m_AudioObject[ID].m_IsUse = true;
         m_AudioObject[ID].m_ThisT.position = pos;
         m_AudioObject[ID].m_Source.clip = m_SoundList[index];
+        m_AudioObject[ID].m_Source.volume = m_SoundVolume;
         m_AudioObject[ID].m_Source.Play();
         float duration = m_AudioObject[ID].m_Source.clip.length;
         StartCoroutine(ClearAudioObject(ID, duration));
@@ -453,12 +461,14 @@ public class CSAudioManager : MonoBehaviour
 
 	/// <summary>
 	/// The delay is scaled game time, so the slot is freed later when time is slowed and never
-	/// while timeScale is 0.
+	/// while timeScale is 0. A slot that meanwhile plays another clip is left to that clip's clear.
 	/// </summary>
 	IEnumerator ClearAudioObject (int ID, float duration)
 	{
+		AudioClip clip = m_AudioObject[ID].m_Source.clip;
 		yield return new WaitForSeconds(duration);
-        m_AudioObject[ID].m_IsUse = false;
+        if (m_AudioObject[ID].m_Source.clip == clip)
+            m_AudioObject[ID].m_IsUse = false;
 	}
 
 	/// <summary>
@@ -471,11 +481,13 @@ public class CSAudioManager : MonoBehaviour
 
 	/// <summary>
 	/// A Duration of 0 with IsFade true still goes through HOTween. Both sources are set, including
-	/// the stopped one, which the next cross-fade overwrites anyway. m_MusicVolume is not changed,
-	/// so Update fades use the old value.
+	/// the stopped one, which the next cross-fade overwrites anyway. m_MusicVolume takes the new
+	/// value, so later fades use it.
 	/// </summary>
 	public static void SetMusicVolume(float val, bool IsFade = false, float Duration = 0f)
 	{
+		if (m_AudioManager)
+			m_AudioManager.m_MusicVolume = val;
 		//当需要带淡入淡出的动画时，Duration，如果设置Duration等于0，则不带淡入淡出。
 		if (IsFade)
 		{
@@ -523,7 +535,8 @@ public class CSAudioManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Disabling the components stops both music sources. Re-enabling them does not call Play.
+    /// Disabling the components stops both music sources. Re-enabling them plays the current
+    /// source again.
     /// </summary>
     public static void EnableMusic(bool enable)
     {
@@ -532,6 +545,8 @@ public class CSAudioManager : MonoBehaviour
             m_AudioManager.m_MusicSource1.enabled = enable;
         if (m_AudioManager && m_AudioManager.m_MusicSource2)
             m_AudioManager.m_MusicSource2.enabled = enable;
+        if (enable && m_AudioManager && !m_AudioManager.m_CurrentMusicSource.isPlaying)
+            m_AudioManager.m_CurrentMusicSource.Play();
     }
 }
 

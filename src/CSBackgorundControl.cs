@@ -38,8 +38,10 @@ public class CSBackgorundControl : MonoBehaviour
 	/// </summary>
 	public void BackSetting ()
 	{
-		// Ground60 is looked up once here and hidden until play starts.
-		Ground60 = GameObject.FindGameObjectWithTag ("Ground60");
+		// Ground60 is looked up once, while it is still active, and hidden until play starts.
+		if (!Ground60) {
+			Ground60 = GameObject.FindGameObjectWithTag ("Ground60");
+		}
 
 		if (Ground60) {
 			Ground60.SetActive (false);
@@ -57,8 +59,10 @@ public class CSBackgorundControl : MonoBehaviour
 
 	// - 게임 팔레이 시작 시 할일
 	public void GoToGamePlay () {
-		// Needs BackSetting to have found Ground60 first, or this throws.
-		Ground60.SetActive (true);
+		// Without a Ground60 found by BackSetting only the backgrounds switch.
+		if (Ground60) {
+			Ground60.SetActive (true);
+		}
 		m_FeildBackground.gameObject.SetActive (true);
 		m_RewardBackground.gameObject.SetActive (false);
 	}

@@ -89,10 +89,11 @@ public class CSFadeSystemScript : MonoBehaviour {
     {
         if (m_FadeInDelegate != null)
         {
-            m_FadeInDelegate();
-            // The delegate is cleared after it runs, so a callback that starts a new fade in the
-            // same direction would lose its own callback.
+            // The delegate is cleared before it runs, so a callback that starts a new fade in the
+            // same direction keeps its own callback.
+            System.Action act = m_FadeInDelegate;
             m_FadeInDelegate = null;
+            act();
         }
 
         s_FadeType = FADE_TYPE.FADE_NONE;
@@ -102,8 +103,9 @@ public class CSFadeSystemScript : MonoBehaviour {
     {
         if (m_FadeOutDelegate != null)
         {
-            m_FadeOutDelegate();
+            System.Action act = m_FadeOutDelegate;
             m_FadeOutDelegate = null;
+            act();
         }
 
         s_FadeType = FADE_TYPE.FADE_NONE;

@@ -48,7 +48,7 @@ public class CSFingerMove : MonoBehaviour {
 
 	void Awake()
 	{
-		// deltaTime sampled in Awake fixes a one-time decay step, not a per-frame one.
+		// The decay step is taken again from each frame's deltaTime in Update.
 		m_DownValue = Time.deltaTime * -0.1f;
 		s_Instance = this;
 	}
@@ -72,6 +72,8 @@ public class CSFingerMove : MonoBehaviour {
 
 	void Update()
 	{
+		m_DownValue = Time.deltaTime * -0.1f;
+
 		// Starts a new coroutine every frame while the flag stays set, so many 2.5 s timers can be
 		// running at once.
 		if (CSGameManager.Instance.UIFingerMove)

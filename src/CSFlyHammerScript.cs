@@ -10,6 +10,8 @@ public class CSFlyHammerScript : MonoBehaviour {
     public GameObject m_MinEffect;
     #endregion
 
+    private float m_ShakeY;
+
 	
 	void Awake ()
     {
@@ -25,15 +27,17 @@ public class CSFlyHammerScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // x is reset to 0 each frame before jitter, so the hammer shakes around the centre line
-        // rather than drifting.
+        // x is reset to 0 and the last frame's y jitter is taken off before the new jitter, so the
+        // hammer shakes around the centre line and its height rather than drifting.
         Vector3 pos = m_Hammer.transform.position;
         pos.x = 0.0f;
+        pos.y -= m_ShakeY;
         // Jitter is up to 0.025 on each axis, redrawn every frame.
         float shakeX = Random.Range(-0.025f, 0.025f);
         float shakeY = Random.Range(-0.025f, 0.025f);
         pos.x += shakeX;
         pos.y += shakeY;
+        m_ShakeY = shakeY;
         m_Hammer.transform.position = pos;
 	}
 

@@ -63,9 +63,9 @@ public class CSHeartCount : MonoBehaviour
 
 		TimeSpan takenTime = gameStartDateTime - lastDateTime;
 
-		// Abs keeps a backward clock from giving negative hearts. For example 3000 s away plus 300
-		// carried is 3300/1200, so 2 hearts, with 900 s carried over.
-		RecoverHeart = Mathf.Abs((int)takenTime.TotalSeconds + passTime) / (60 * 20);
+		// Max keeps a backward clock, or a saved time in the future, from giving hearts. For example
+		// 3000 s away plus 300 carried is 3300/1200, so 2 hearts, with 900 s carried over.
+		RecoverHeart = Mathf.Max(0, (int)takenTime.TotalSeconds + passTime) / (60 * 20);
 
 		if (Heart + RecoverHeart >= 10)
 		{
@@ -88,8 +88,10 @@ public class CSHeartCount : MonoBehaviour
 		ts = currentDateTime - gameStartDateTime;
 
 		RecoverTime = passTime + (int)ts.TotalSeconds;
-		// Progress is saved every frame so that a hard exit keeps the partial time.
+		// Progress and its time stamp are saved every frame so that a hard exit keeps the partial
+		// time without counting it again at the next start.
 		PlayerPrefs.SetInt("passTime", RecoverTime);
+		PlayerPrefs.SetString("lastTime", currentDateTime.ToString());
 
 		// On one elapsed period the clock restarts, a heart is added below the cap, and the Life
 		// icon pulses even when already full.

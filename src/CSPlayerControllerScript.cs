@@ -224,18 +224,18 @@ public class CSPlayerControllerScript : MonoBehaviour {
 		if( !m_IsSuccess )
 			return;
 
+		// The distance is measured from the spawn point, not from the character. For example, 10
+		// units gives Round(95)/4 = 23.75. It is scored before OnGoToCalculate hands it on.
+		float l_Distance = Vector3.Distance( m_BallCreatePoint, HitPos );
+
+		m_Score = Mathf.Round( l_Distance * 9.5f ) / 4;
+
 		if( CSGameManager.s_StageCount >= 4 ){
 			OnWaitResult();
 			OnGoToCalculate();
 		}else{
 			m_Animator.SetInteger("IsSuccess", 2);
 		}
-
-		// The distance is measured from the spawn point, not from the character. For example, 10
-		// units gives Round(95)/4 = 23.75.
-		float l_Distance = Vector3.Distance( m_BallCreatePoint, HitPos );
-
-		m_Score = Mathf.Round( l_Distance * 9.5f ) / 4;
 		CSAudioManager.PlaySound(CSAudioManager.AUDIO_INDEX.HAMMER_HITGROUND);
 	}
 	/// <summary>

@@ -21,7 +21,8 @@ public class CSRewardStageScoreScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// A failed stage hides the meter unit. Only stage counts 1 to 3 update the stage labels.
+	/// A failed stage hides the meter unit and shows FAIL! on its stage label too. Only stage counts
+	/// 1 to 3 update the stage labels.
 	/// </summary>
 	public void SetScoreInfo( int StageCount, float Score, bool Success ){
         string l_n = GameObject.Find("DataManager").GetComponent<uGUILocalize>().CurrentLanguage;
@@ -43,21 +44,21 @@ public class CSRewardStageScoreScript : MonoBehaviour {
             // The localized ordinal text is copied from the fixed per-stage labels in the scene.
             GameObject.Find("StageCountLabel").GetComponent<Text>().text = GameObject.Find("1stStageCountLabel").GetComponent<Text>().text;
             GameObject.Find("StageNumLabel").GetComponent<Text>().text = GameObject.Find("1stStageNumLabel").GetComponent<Text>().text;
-            GameObject.Find("1stStageScoreLabel").GetComponent<Text>().text = Score.ToString("0.00")+" M";
+            GameObject.Find("1stStageScoreLabel").GetComponent<Text>().text = Success ? Score.ToString("0.00")+" M" : "FAIL!";
 		}else if( StageCount == 2 ){
 			m_StageCountLabel.text = "2";
 			m_StageNumLabel.text = "nd";
 
             GameObject.Find("StageCountLabel").GetComponent<Text>().text = GameObject.Find("2ndStageCountLabel").GetComponent<Text>().text;
             GameObject.Find("StageNumLabel").GetComponent<Text>().text = GameObject.Find("2ndStageNumLabel").GetComponent<Text>().text;
-            GameObject.Find("2ndStageScoreLabel").GetComponent<Text>().text = Score.ToString("0.00") + " M";
+            GameObject.Find("2ndStageScoreLabel").GetComponent<Text>().text = Success ? Score.ToString("0.00") + " M" : "FAIL!";
         }else if( StageCount == 3 ){
 			m_StageCountLabel.text = "3";
 			m_StageNumLabel.text = "rd";
 
             GameObject.Find("StageCountLabel").GetComponent<Text>().text = GameObject.Find("3rdStageCountLabel").GetComponent<Text>().text;
             GameObject.Find("StageNumLabel").GetComponent<Text>().text = GameObject.Find("3rdStageNumLabel").GetComponent<Text>().text;
-            GameObject.Find("3rdStageScoreLabel").GetComponent<Text>().text = Score.ToString("0.00") + " M";
+            GameObject.Find("3rdStageScoreLabel").GetComponent<Text>().text = Success ? Score.ToString("0.00") + " M" : "FAIL!";
 
         }
 

@@ -32,8 +32,8 @@ public class ChangeCharactorButton : MonoBehaviour {
 			gameObject.GetComponent<Animator> ().SetBool ("Choosed", true);
 			gameObject.GetComponent<Image> ().color = new Color32 (255, 255, 255, 255);
 			// Voice slot mapping: clip 0 goes to 12, clip 1 fills 16, 17 and 18, clip 2 goes to
-			// 19, clip 3 to 20, and clip 4 to 26. Start needs at least five clips, while
-			// ChoosedThis and PurchaseThis use only the first four.
+			// 19, clip 3 to 20, and clip 4 to 26. Start, ChoosedThis and PurchaseThis need at
+			// least five clips.
 			CSAudioManager.Instance.m_SoundList [12] = Charactor_Voice [0];
 			CSAudioManager.Instance.m_SoundList [16] = Charactor_Voice [1];
 			CSAudioManager.Instance.m_SoundList [17] = Charactor_Voice [1];
@@ -126,7 +126,8 @@ public class ChangeCharactorButton : MonoBehaviour {
 	public void ChoosedThis() { // 當你選取到某個角色時會做下面的事
 		FindCurrentGameObject ();
 		// The index is stored before the unlock check, so a locked character is also highlighted
-		// by Update while the purchase prompt is open.
+		// by Update while the purchase prompt is open. Not buying puts the earlier index back.
+		LastButtonIndex = PlayerPrefs.GetInt ("CharactorButtonIndex");
 		PlayerPrefs.SetInt ("CharactorButtonIndex",Charactor_Index); // 設定CharactorButtonIndex為這個角色的編號
 		if (Charactor_Unlock == 0) { // 如果這個滿女還未被解鎖
 			// 檢查你是否有那麼多金錢
@@ -172,6 +173,7 @@ public class ChangeCharactorButton : MonoBehaviour {
 			CSAudioManager.Instance.m_SoundList [18] = Charactor_Voice [1];
 			CSAudioManager.Instance.m_SoundList [19] = Charactor_Voice [2];
 			CSAudioManager.Instance.m_SoundList [20] = Charactor_Voice [3];
+			CSAudioManager.Instance.m_SoundList [26] = Charactor_Voice [4];
 
 			// player was set by FindCurrentGameObject at the top of this method. It is null if no
 			// object is tagged "Player".
@@ -223,6 +225,7 @@ public class ChangeCharactorButton : MonoBehaviour {
 			CSAudioManager.Instance.m_SoundList [18] = Charactor_Voice [1];
 			CSAudioManager.Instance.m_SoundList [19] = Charactor_Voice [2];
 			CSAudioManager.Instance.m_SoundList [20] = Charactor_Voice [3];
+			CSAudioManager.Instance.m_SoundList [26] = Charactor_Voice [4];
 			player.GetComponent<PartAvatar>().ChangeFace(Face_Index);
 			player.GetComponent<PartAvatar> ().ChangeSkinColor (new Color (ColorRGB[0] / 255, ColorRGB[1] / 255, ColorRGB[2] / 255));
 
@@ -276,6 +279,7 @@ public class ChangeCharactorButton : MonoBehaviour {
 			// inactive objects.
 			GameObject.Find ("PurchasePanel").GetComponent<RectTransform> ().anchoredPosition = new Vector2 (1500f, 5f);
 		} else if (!purchase) {
+			PlayerPrefs.SetInt ("CharactorButtonIndex", LastButtonIndex);
 			GameObject.Find ("PurchaseYes").GetComponent<Button>().onClick.RemoveAllListeners();
 			GameObject.Find ("PurchaseNo").GetComponent<Button>().onClick.RemoveAllListeners();
 			GameObject.Find ("PurchasePanel").GetComponent<RectTransform> ().anchoredPosition = new Vector2 (1500f, 5f);
@@ -284,6 +288,7 @@ public class ChangeCharactorButton : MonoBehaviour {
 	}
 
 	public void GoToCoinMarket(bool Move) {
+		PlayerPrefs.SetInt ("CharactorButtonIndex", LastButtonIndex);
 
 		if (Move) {
 
@@ -341,6 +346,7 @@ public class ChangeCharactorButton : MonoBehaviour {
 	private GameObject player;
 
 	private int MoneyCount;
+	private int LastButtonIndex;
 	private string InfoText;
 
 	void OnDisable() {

@@ -187,12 +187,14 @@ public class ChangeClothButton : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unlocks the outfit without charging coins. MoneyCount is saved as it is.
+    /// Unlocks the outfit without charging coins. The balance on the MoneyCount label is saved as
+    /// it is.
     /// </summary>
     public void UnlockThis()
     {
         MoneyPanel.SetActive(false);
         Cloth_Unlock = 1;
+        MoneyCount = int.Parse(GameObject.Find("MoneyCount").GetComponent<Text>().text);
         SaveData();
         OutfitPicture.GetComponent<Image>().sprite = UnlockSprite;
         CostText.GetComponent<Text>().text = string.Empty;
@@ -326,8 +328,8 @@ public class ChangeClothButton : MonoBehaviour {
     /// <summary>
     /// Marks this outfit as owned at its index in the "ClothesData" string and stores the current
     /// coin count. The string must already exist and be longer than Cloth_index, or the indexer
-    /// throws. MoneyCount is only read from the UI in ChangeClothIndex, so calling this without
-    /// that step saves a stale count.
+    /// throws. MoneyCount is read from the UI in ChangeClothIndex and UnlockThis, so calling
+    /// this without either step saves a stale count.
     /// </summary>
     void SaveData()
     {

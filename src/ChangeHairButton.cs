@@ -179,11 +179,12 @@ public class ChangeHairButton : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unlocks without a charge. SaveData still writes MoneyCount as the balance.
+    /// Unlocks without a charge. SaveData writes the balance on the MoneyCount label back.
     /// </summary>
     public void UnlockThis() {
         MoneyPanel.SetActive(false);
         Hair_Unlock = 1;
+        MoneyCount = int.Parse(GameObject.Find("MoneyCount").GetComponent<Text>().text);
         SaveData();
         OutfitPicture.GetComponent<Image>().sprite = UnlockSprite;
         CostText.GetComponent<Text>().text = string.Empty;
@@ -309,8 +310,7 @@ public class ChangeHairButton : MonoBehaviour {
 
     /// <summary>
     /// Saves the current MoneyCount as the coin balance, so it must run after the purchase
-    /// subtraction. When called from UnlockThis, MoneyCount holds whatever ChangeHairIndex last
-    /// parsed, or 0 if it never ran on this button.
+    /// subtraction. UnlockThis reads MoneyCount from the coin label first.
     /// </summary>
     private void SaveData() {
         //お金の状態を保存する

@@ -177,12 +177,14 @@ public class ChangeHatButton : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Unlocks without charging coins. SaveData still writes the current MoneyCount as PlayerMoney.
+	/// Unlocks without charging coins. SaveData writes the balance on the MoneyCount label back as
+	/// PlayerMoney.
 	/// </summary>
 	public void UnlockThis(){
 		MoneyPanel.SetActive(false);
 
 		Hat_Unlock = 1;
+		MoneyCount = int.Parse(GameObject.Find("MoneyCount").GetComponent<Text>().text);
 		SaveData();
 		OutfitPicture.GetComponent<Image>().sprite = UnlockSprite;
 		CostText.GetComponent<Text>().text =  string.Empty;

@@ -189,10 +189,9 @@ public class DataManager : MonoBehaviour {
 			color[0] = int.Parse(textCharSplit[7]);
 			color[1] = int.Parse(textCharSplit[8]);
 			color[2] = int.Parse(textCharSplit[9]);
-			// The check indexes by name, but the read uses row i-1. These agree only when the
-			// names equal their row order starting at 0.
+			// The saved digit is checked and read at the index given by the row's name.
 			if(textCharSplit[10] !=  Convert.ToString(charStrChar[int.Parse(charactor_name)])){//playerpref是否正確
-				charactor_unlock = (int) Char.GetNumericValue(charStrChar[i-1]);
+				charactor_unlock = (int) Char.GetNumericValue(charStrChar[int.Parse(charactor_name)]);
 			}
 			else{
 				charactor_unlock = int.Parse(textCharSplit[10]);

@@ -40,13 +40,16 @@ public class LogConsole : MonoBehaviour
 	
 	void OnEnable()
 	{
-		// Captures every Debug log into m_logs while enabled; disabling clears the callback.
-		Application.RegisterLogCallback( HandleLog );
+		// Captures every Debug log into m_logs while enabled; disabling clears the callback. A
+		// duplicate that Awake removes leaves the callback alone.
+		if ( m_instance == this )
+			Application.RegisterLogCallback( HandleLog );
 	}
 	
 	void OnDisable()
 	{
-		Application.RegisterLogCallback( null );
+		if ( m_instance == this )
+			Application.RegisterLogCallback( null );
 	}
 	
 	void OnGUI()

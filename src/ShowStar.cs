@@ -31,10 +31,6 @@ public class ShowStar : MonoBehaviour
             YEAH_2 = false;
         }
 
-        // Both flags are reset at once, so the cheer can play for every star opened.
-        YEAH_1 = true;
-        YEAH_2 = true;
-
         Star[i].SetActive(true);
     }
 
@@ -55,5 +51,8 @@ public class ShowStar : MonoBehaviour
         Star[1].SetActive(false);
         Star[2].SetActive(false);
         StarEffect.SetActive(false);
+        // The flags are reset with the stars, so the cheer plays once for each result.
+        YEAH_1 = true;
+        YEAH_2 = true;
     }
 }

@@ -82,6 +82,11 @@ public class ComponentsTests
         Assert.Equal(0.8f, Music(0).volume);
         Assert.Equal(0.8f, Slot(audio, 2).volume);
         Assert.True(Slot(audio, 2).isPlaying);
+
+        audio.m_MusicVolume = 0f;
+        audio.m_SoundVolume = 0.5f;
+        click.ButtonSound();
+        Assert.Equal(0.5f, Slot(audio, 3).volume);
         Assert.Empty(Debug.Errors);
     }
 
@@ -118,10 +123,22 @@ public class ComponentsTests
         Assert.Equal("Music1", Music(0).clip.name);
         CSAudioManager.EnableMusic(true);
         CSAudioManager.PlayMusic(2, false);
-        Assert.False(Music(0).isPlaying);
+        Assert.True(Music(0).isPlaying);
         CSAudioManager.PlayMusic(0, false);
         Assert.Equal("Music0", Music(0).clip.name);
         Assert.True(Music(0).isPlaying);
+
+        CSAudioManager.PlayMusic(1, true);
+        Fresh.Frames(1.1f);
+        Assert.Equal(0.5f, Music(1).volume);
+        CSAudioManager.PlayMusic(0, true);
+        Fresh.Frames(0.5f);
+        CSAudioManager.PlayMusic(0, false);
+        Fresh.Frames(0.6f);
+        Assert.Equal("Music0", Music(1).clip.name);
+        Assert.True(Music(1).isPlaying);
+        Assert.False(Music(0).isPlaying);
+        Assert.Equal(0.5f, Music(1).volume);
         Assert.Empty(Debug.Errors);
     }
 
@@ -433,10 +450,15 @@ public class ComponentsTests
         Assert.Equal(new[] { "000", "100", "100", "010", "010", "001" }, byPower);
 
         fly.m_Hammer.transform.position = new Vector3(0.5f, 1, 2);
-        Fresh.Frames(0.2f);
+        float drift = 0f;
+        for (int i = 0; i < 30; i++)
+        {
+            Frame();
+            drift = Math.Max(drift, Math.Abs(fly.m_Hammer.transform.position.y - 1));
+        }
         Vector3 shaken = fly.m_Hammer.transform.position;
         Assert.InRange(shaken.x, -0.025f, 0.025f);
-        Assert.InRange(shaken.y, 0.85f, 1.15f);
+        Assert.InRange(drift, 0f, 0.025f);
         Assert.Equal(2f, shaken.z);
         Assert.Empty(Debug.Errors);
     }
@@ -493,6 +515,10 @@ public class ComponentsTests
         viewer.SelectNum = 1;
         Fresh.Frames(0.1f);
         GameObject first = athlete.switchAthlete;
+        foreach (string old in new[] { "Old1", "Old2" })
+        {
+            new GameObject(old).transform.parent = athlete.transform;
+        }
 
         viewer.ChangeLook();
         Assert.True(first == null);
@@ -578,6 +604,8 @@ public class ComponentsTests
     {
         Fresh.Reset();
         Fresh.Make<LogConsole>("LogConsole");
+        Fresh.Make<LogConsole>("SecondConsole");
+        Frame();
         Debug.Log("hello");
         Frame();
         Assert.Equal(new[] { "Show Logs" }, GUILayout.Drawn);
@@ -632,6 +660,7 @@ public class ComponentsTests
         Assert.Equal("010", shown());
         control.GoToReward();
         Assert.Equal("001", shown());
+        control.BackSetting();
         control.GoToGamePlay();
         Assert.Equal("110", shown());
         Assert.Empty(Debug.Errors);

@@ -120,7 +120,11 @@ public class DressingRoomTests
         Fresh.Run("click CharButton", "click Mizuki");
         Shows("PurchasePanelName", "text \"Mizuki\"");
         Shows("PurchaseCoin", "text \"1200\"");
-        Fresh.Run("click PurchaseYes");
+        Fresh.Run("click PurchaseNo", "wait 0.1");
+        Shows("Merina", "Choosed=True");
+        Shows("Mizuki", "Choosed=False");
+        Assert.Equal("CharactorButtonIndex = 3", Pref("CharactorButtonIndex"));
+        Fresh.Run("click Mizuki", "click PurchaseYes");
         Shows("MoneyCount", "text \"800\"");
         Shows("MizukiPanel", "text \"Mizuki\"");
         Assert.Equal("CharactorData = \"0001100\"", Pref("CharactorData"));
@@ -309,6 +313,12 @@ public class DressingRoomTests
         Fresh.Run("click CharBackButton", "click OutfitButton", "click Cloth", "click CH00BI00");
         Shows("PurchasePanel", "anchoredPosition (1500, 5)");
         Assert.Equal("B11", Part("CLOTHES").sharedMesh.name);
+        foreach (string[] item in new[] { new[] { "Hair", "CH00H009" }, new[] { "Cloth", "CH00BI01" }, new[] { "Accessory", "CH00HA03" } })
+        {
+            Fresh.Run("click " + item[0]);
+            GameObject.Find(item[1]).SendMessage("UnlockThis");
+            Assert.Equal("PlayerMoney = \"500\"", Pref("PlayerMoney"));
+        }
         Assert.Empty(Debug.Errors);
     }
 
@@ -376,6 +386,9 @@ public class DressingRoomTests
         Shows("Life", "text \"5/10\"");
         Shows("LifeTime", "text \"04:5");
         Assert.InRange(PlayerPrefs.GetInt("passTime"), 900, 905);
+
+        StartWith(() => SetAway(3, -50 * 60, 0));
+        Assert.Equal("Heart = 3", Pref("Heart"));
 
         StartWith(() => SetAway(8, 2 * 3600, 0));
         Shows("Life", "text \"10/10\"");

@@ -191,7 +191,10 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator()
         {
-            return Children().GetEnumerator();
+            for (int i = 0; i < m_Children.Count; i++)
+            {
+                yield return m_Children[i];
+            }
         }
 
         static Vector3 Mul(Vector3 a, Vector3 b)

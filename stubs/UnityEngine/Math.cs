@@ -371,9 +371,9 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static int Abs(int value)
+        public static int Max(int a, int b)
         {
-            return Math.Abs(value);
+            return Math.Max(a, b);
         }
 
         public static float Clamp(float value, float min, float max)
