@@ -341,16 +341,8 @@ public class CSAudioManager : MonoBehaviour
 
         m_AudioObject[ID].m_IsUse = true;
         m_AudioObject[ID].m_Source.clip = m_SoundList[index];
-        // With m_SoundVolume at 0, effects from this method are muted. Otherwise they play at
-        // m_SoundVolume.
-        if (m_AudioManager.m_SoundVolume == 0)
-        {
-            m_AudioObject[ID].m_Source.volume = 0;
-        }
-        else
-        {
-            m_AudioObject[ID].m_Source.volume = m_AudioManager.m_SoundVolume;
-        }
+        // Effects play at m_SoundVolume, so they are muted when it is 0.
+        m_AudioObject[ID].m_Source.volume = m_AudioManager.m_SoundVolume;
         m_AudioObject[ID].m_Source.Play();
 
         float duration = m_AudioObject[ID].m_Source.clip.length;
@@ -367,7 +359,7 @@ public class CSAudioManager : MonoBehaviour
 
         m_AudioObject[ID].m_IsUse = true;
         m_AudioObject[ID].m_Source.clip = m_SoundList[index];
-        // The same sound-volume mute applies here. Otherwise the caller's volume is used.
+        // A sound volume of 0 mutes these too. Otherwise the caller's volume is used.
         if (m_AudioManager.m_SoundVolume == 0)
         {
             m_AudioObject[ID].m_Source.volume = 0;
