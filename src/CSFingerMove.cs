@@ -323,7 +323,7 @@ public class CSFingerMove : MonoBehaviour {
 		if (m_IsGameSuccess)
 		{
 			// Stages below 4 fade before switching modules; otherwise the switch is immediate.
-			// Module 4 follows success and module 5 follows failure.
+			// The win module follows success and the fail module follows failure.
 			if (CSGameManager.s_StageCount < 4)
 			{
 				CSFadeSystemScript.Instance.FadeIn(ChangeMoudleStep2, 0.2f);
@@ -343,11 +343,11 @@ public class CSFingerMove : MonoBehaviour {
 	{
 		if (m_IsGameSuccess)
 		{
-			CSModuleControlScript.Instance.ChangeModule(4);
+			CSModuleControlScript.Instance.ChangeModule(CSModuleControlScript.MODULE_INDEX.GAME_WIN_MODULE);
 		}
 		else
 		{
-			CSModuleControlScript.Instance.ChangeModule(5);
+			CSModuleControlScript.Instance.ChangeModule(CSModuleControlScript.MODULE_INDEX.GAME_FAIL_MODULE);
 		}
 	}
 }

@@ -23,7 +23,7 @@ public class CSGameWinModuleScript : CSModuleBaseScript
 	//-----------------------------------------------------
 	private void Awake ()
 	{
-		m_ModuleID = 4; //模組ＩＤ
+		m_ModuleID = (int)m_ModuleType; //模組ＩＤ
 	}
 
 	//-----------------------------------------------------

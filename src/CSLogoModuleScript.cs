@@ -25,7 +25,7 @@ public class CSLogoModuleScript : CSModuleBaseScript
 	{
         // Resets "ChangeCloth" to 0 every time this module wakes.
         PlayerPrefs.SetInt("ChangeCloth", 0);
-        m_ModuleID = 0; //模組ＩＤ
+        m_ModuleID = (int)m_ModuleType; //模組ＩＤ
 	}
 	
 	//-----------------------------------------------------
@@ -97,8 +97,7 @@ public class CSLogoModuleScript : CSModuleBaseScript
 
         CSGameManager.Instance.LoadModel();
 
-        // Module 1 is the main menu module, as set in its Awake.
-        CSModuleControlScript.Instance.ChangeModule( 1 );
+        CSModuleControlScript.Instance.ChangeModule( CSModuleControlScript.MODULE_INDEX.MENU_MODULE );
     }
 
 	//-----------------------------------------------------

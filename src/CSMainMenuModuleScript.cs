@@ -20,7 +20,7 @@ public class CSMainMenuModuleScript : CSModuleBaseScript
 	//-----------------------------------------------------
 	private void Awake ()
 	{
-		m_ModuleID = 1; //模組ＩＤ
+		m_ModuleID = (int)m_ModuleType; //模組ＩＤ
 	}
 
 	//-----------------------------------------------------

@@ -28,7 +28,7 @@ public class CSReplayButton : MonoBehaviour
         // The player is removed only after the fade-in ends, while the screen is covered.
         Destroy( CSGameManager.Instance.m_PlayerObj);
         CSGameManager.Instance.m_PlayerObj = null;
-        CSModuleControlScript.Instance.ChangeModule(1);
+        CSModuleControlScript.Instance.ChangeModule(CSModuleControlScript.MODULE_INDEX.MENU_MODULE);
         GameObject.Find("TopPanel").GetComponent<RectTransform>().anchoredPosition = new Vector2(8.0f, 578.6f);
         GameObject.Find("Menu").GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 0, 0);
     }

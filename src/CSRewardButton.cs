@@ -50,6 +50,6 @@ public class CSRewardButton : MonoBehaviour
     {
         Destroy(CSGameManager.Instance.m_PlayerObj);
         CSGameManager.Instance.m_PlayerObj = null;
-        CSModuleControlScript.Instance.ChangeModule(3);
+        CSModuleControlScript.Instance.ChangeModule(CSModuleControlScript.MODULE_INDEX.GAME_MODULE);
     }
 }

@@ -130,13 +130,13 @@ public class CSStartMenu : MonoBehaviour
 
 	public void ChangeToDressingModule()
 	{
-		CSModuleControlScript.Instance.ChangeModule(2);
+		CSModuleControlScript.Instance.ChangeModule(CSModuleControlScript.MODULE_INDEX.CHANGE_CLOTHES_MODULE);
 		Destroy(this.gameObject);
 	}
 
 	public void ChangeToGameModule()
 	{
-		CSModuleControlScript.Instance.ChangeModule(3);
+		CSModuleControlScript.Instance.ChangeModule(CSModuleControlScript.MODULE_INDEX.GAME_MODULE);
 		Destroy(this.gameObject);
 	}
 
