@@ -32,28 +32,28 @@ public class CSAthleteVoicePlay : MonoBehaviour
 	//  캐릭터 목소리 내주는 각각의 함수
 	public void Ikimasu()
 	{
-		CSAudioManagerVoices.PlaySound(0);
+		CSAudioManagerVoices.PlaySound((int)CSGlobalDefineScript.ATHLETE_VOICE.IKIMASU);
 	}
 
 	public void StartRotate ()
 	{
-		CSAudioManagerVoices.PlaySound (1);
+		CSAudioManagerVoices.PlaySound ((int)CSGlobalDefineScript.ATHLETE_VOICE.ROTATE_01);
 	}
 
 	public void Rotate ()
 	{
-		// Gives 0 or 1, so this plays voice 1 or 2; the other helpers offset the same pick by 3, 5
-		// and 7.
+		// Gives 0 or 1, so this plays the first or the second voice of the pair; the other helpers
+		// offset the same pick.
 		int randomSelect = (int)(Random.value * 10) % 2;
 
-		CSAudioManagerVoices.PlaySound (randomSelect + 1);
+		CSAudioManagerVoices.PlaySound (randomSelect + (int)CSGlobalDefineScript.ATHLETE_VOICE.ROTATE_01);
 	}
 
 	public void SuccessNormal () 
 	{
 		int randomSelect = (int)(Random.value * 10) % 2;
 
-		CSAudioManagerVoices.PlaySound (randomSelect + 3);
+		CSAudioManagerVoices.PlaySound (randomSelect + (int)CSGlobalDefineScript.ATHLETE_VOICE.SUCCESS_NORMAL_01);
 	}
 
 	public void SuccessHiScore () 
@@ -61,19 +61,18 @@ public class CSAthleteVoicePlay : MonoBehaviour
 		int randomSelect = (int)(Random.value * 10) % 2;
 
 		Debug.Log ("randomSelect : " + randomSelect);
-		CSAudioManagerVoices.PlaySound (randomSelect + 5);
+		CSAudioManagerVoices.PlaySound (randomSelect + (int)CSGlobalDefineScript.ATHLETE_VOICE.SUCCESS_HISCORE_01);
 	}
 
 	public void ResultFail () 
 	{
 		int randomSelect = ((int)(Random.value * 10) % 2);
 
-		CSAudioManagerVoices.PlaySound (randomSelect + 7);
+		CSAudioManagerVoices.PlaySound (randomSelect + (int)CSGlobalDefineScript.ATHLETE_VOICE.FAIL_01);
 	}
 
 	public void ThrowFail () 
 	{
-		// Index 9 matches ATHLETE_VOICE.FAIL_THROW.
-		CSAudioManagerVoices.PlaySound (9);
+		CSAudioManagerVoices.PlaySound ((int)CSGlobalDefineScript.ATHLETE_VOICE.FAIL_THROW);
 	}
 }

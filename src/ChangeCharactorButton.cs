@@ -31,16 +31,15 @@ public class ChangeCharactorButton : MonoBehaviour {
 		if (Charactor_Index == PlayerPrefs.GetInt("CharactorButtonIndex")) {                                   
 			gameObject.GetComponent<Animator> ().SetBool ("Choosed", true);
 			gameObject.GetComponent<Image> ().color = new Color32 (255, 255, 255, 255);
-			// Voice slot mapping: clip 0 goes to 12, clip 1 fills 16, 17 and 18, clip 2 goes to
-			// 19, clip 3 to 20, and clip 4 to 26. Start, ChoosedThis and PurchaseThis need at
-			// least five clips.
-			CSAudioManager.Instance.m_SoundList [12] = Charactor_Voice [0];
-			CSAudioManager.Instance.m_SoundList [16] = Charactor_Voice [1];
-			CSAudioManager.Instance.m_SoundList [17] = Charactor_Voice [1];
-			CSAudioManager.Instance.m_SoundList [18] = Charactor_Voice [1];
-			CSAudioManager.Instance.m_SoundList [19] = Charactor_Voice [2];
-			CSAudioManager.Instance.m_SoundList [20] = Charactor_Voice [3];
-			CSAudioManager.Instance.m_SoundList [26] = Charactor_Voice [4];
+			// Clip 1 fills all three success voice slots. Start, ChoosedThis and PurchaseThis need
+			// at least five clips.
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_START] = Charactor_Voice [0];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS1_HONTONI] = Charactor_Voice [1];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS2_YATTA] = Charactor_Voice [1];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS_HIGHSCORE] = Charactor_Voice [1];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_FAIL1_AHHAAA] = Charactor_Voice [2];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_FAIL2_EEE] = Charactor_Voice [3];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS3_YATTA] = Charactor_Voice [4];
 
 			for (int i = 0; i < 4; i++) {
 				CSGameManager.Instance.Charactor_Size [i] = Charactor_Size [i];
@@ -167,13 +166,13 @@ public class ChangeCharactorButton : MonoBehaviour {
 			// 選擇這個角色                    
 			CSGameManager.Instance.Current_Charactor = gameObject.name;
 			PlayerPrefs.SetString("Current_Charactor", gameObject.name);
-			CSAudioManager.Instance.m_SoundList [12] = Charactor_Voice [0];
-			CSAudioManager.Instance.m_SoundList [16] = Charactor_Voice [1];
-			CSAudioManager.Instance.m_SoundList [17] = Charactor_Voice [1];
-			CSAudioManager.Instance.m_SoundList [18] = Charactor_Voice [1];
-			CSAudioManager.Instance.m_SoundList [19] = Charactor_Voice [2];
-			CSAudioManager.Instance.m_SoundList [20] = Charactor_Voice [3];
-			CSAudioManager.Instance.m_SoundList [26] = Charactor_Voice [4];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_START] = Charactor_Voice [0];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS1_HONTONI] = Charactor_Voice [1];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS2_YATTA] = Charactor_Voice [1];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS_HIGHSCORE] = Charactor_Voice [1];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_FAIL1_AHHAAA] = Charactor_Voice [2];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_FAIL2_EEE] = Charactor_Voice [3];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS3_YATTA] = Charactor_Voice [4];
 
 			// player was set by FindCurrentGameObject at the top of this method. It is null if no
 			// object is tagged "Player".
@@ -219,13 +218,13 @@ public class ChangeCharactorButton : MonoBehaviour {
 		if (purchase) {
 			CSGameManager.Instance.Current_Charactor = gameObject.name;
 			PlayerPrefs.SetString("Current_Charactor", gameObject.name);
-			CSAudioManager.Instance.m_SoundList [12] = Charactor_Voice [0];
-			CSAudioManager.Instance.m_SoundList [16] = Charactor_Voice [1];
-			CSAudioManager.Instance.m_SoundList [17] = Charactor_Voice [1];
-			CSAudioManager.Instance.m_SoundList [18] = Charactor_Voice [1];
-			CSAudioManager.Instance.m_SoundList [19] = Charactor_Voice [2];
-			CSAudioManager.Instance.m_SoundList [20] = Charactor_Voice [3];
-			CSAudioManager.Instance.m_SoundList [26] = Charactor_Voice [4];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_START] = Charactor_Voice [0];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS1_HONTONI] = Charactor_Voice [1];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS2_YATTA] = Charactor_Voice [1];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS_HIGHSCORE] = Charactor_Voice [1];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_FAIL1_AHHAAA] = Charactor_Voice [2];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_FAIL2_EEE] = Charactor_Voice [3];
+			CSAudioManager.Instance.m_SoundList [(int)CSAudioManager.AUDIO_INDEX.VOICE_SUCCESS3_YATTA] = Charactor_Voice [4];
 			player.GetComponent<PartAvatar>().ChangeFace(Face_Index);
 			player.GetComponent<PartAvatar> ().ChangeSkinColor (new Color (ColorRGB[0] / 255, ColorRGB[1] / 255, ColorRGB[2] / 255));
 

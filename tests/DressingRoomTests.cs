@@ -138,7 +138,7 @@ public class DressingRoomTests
         Assert.Equal(245f / 255f, Part("BODY").material.color.g, 4);
         Assert.Equal(240f / 255f, Part("FACE").material.color.b, 4);
         Assert.Equal(new[] { 30f, 0f, 20f, 0f }, new[] { 0, 1, 2, 3 }.Select(i => Part("BODY").GetBlendShapeWeight(i)));
-        Assert.Equal("MizukiVoice0", CSAudioManager.Instance.m_SoundList[12].name);
+        Assert.Equal("MizukiVoice0", CSAudioManager.Instance.m_SoundList[(int)CSAudioManager.AUDIO_INDEX.VOICE_START].name);
         Assert.Equal("Current_Charactor = \"Mizuki\"", Pref("Current_Charactor"));
         Fresh.Run("click Merina", "wait 0.1");
         Assert.Equal("F03", Part("FACE").sharedMesh.name);
@@ -146,7 +146,7 @@ public class DressingRoomTests
         Assert.Equal("B35", Part("CLOTHES").sharedMesh.name);
         Assert.Null(GameObject.Find("A01(Clone)"));
         Assert.Equal(1f, Part("BODY").material.color.g);
-        Assert.Equal("MerinaVoice0", CSAudioManager.Instance.m_SoundList[12].name);
+        Assert.Equal("MerinaVoice0", CSAudioManager.Instance.m_SoundList[(int)CSAudioManager.AUDIO_INDEX.VOICE_START].name);
         Shows("Merina", "Choosed=True");
         Shows("Mizuki", "Choosed=False");
         Fresh.Run("click CharBackButton", "click CharButton", "wait 0.1");
