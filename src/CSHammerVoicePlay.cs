@@ -24,7 +24,7 @@ public class CSHammerVoicePlay : MonoBehaviour
 
   public AudioClip[] HammerSoundList;
   protected AudioSource HammerAudio;                  // Container touch sound
-  protected GameObject HammerAhudioObj;
+  protected GameObject HammerAudioObj;
   #endregion
 
   void Awake()
@@ -47,8 +47,8 @@ public class CSHammerVoicePlay : MonoBehaviour
   /// </summary>
   private void CheckAudioObj ()
   {
-    HammerAhudioObj = this.gameObject;
-    HammerAudio = HammerAhudioObj.AddComponent<AudioSource>();
+    HammerAudioObj = this.gameObject;
+    HammerAudio = HammerAudioObj.AddComponent<AudioSource>();
     HammerAudio.loop = false;
     HammerAudio.playOnAwake = false;
     // Hammer sounds play at their own volume, not the listener's.

@@ -29,15 +29,15 @@ public class CSRollAnimation : MonoBehaviour {
 	void Update()
     {
         if(IsTurnRound)
-            Roop();
+            Loop();
     }
 
-	private void Roop()
+	private void Loop()
 	{
-		UISlider a = CSFingerMove.Instance.m_EngrySlider.GetComponent<UISlider> ();
+		UISlider slider = CSFingerMove.Instance.m_EngrySlider.GetComponent<UISlider> ();
 		// Rotation is -300 deg/s plus a per-frame extra of -5 times the slider value; for example
 		// at value 1 and 60 fps, about -5 - 5 = -10 degrees per frame.
-		RollSprite.transform.Rotate (new Vector3(0.0f, 0.0f, 1 * Time.deltaTime * -300.0f - 5.0f * a.value));
+		RollSprite.transform.Rotate (new Vector3(0.0f, 0.0f, 1 * Time.deltaTime * -300.0f - 5.0f * slider.value));
     }
 
 	/// <summary>

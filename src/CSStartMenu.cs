@@ -83,7 +83,7 @@ public class CSStartMenu : MonoBehaviour
 	/// </summary>
 	public void Localize(int index)
 	{
-		UITexture label = m_Title.GetComponent<UITexture>();
+		UITexture title = m_Title.GetComponent<UITexture>();
 		
 		m_StartText.text = GameObject.Find("StartText").GetComponent<UnityEngine.UI.Text>().text;
 		switch(index)
@@ -92,19 +92,19 @@ public class CSStartMenu : MonoBehaviour
 			
 				Cateye.transform.localPosition = new Vector3(110f,-40f,0f);
 			
-			label.mainTexture = m_Title_CN;
+			title.mainTexture = m_Title_CN;
 			break;
 		case 1://EN
 			
 				Cateye.transform.localPosition = new Vector3(110f,-40f,0f);
 			
-			label.mainTexture = m_Title_EN;
+			title.mainTexture = m_Title_EN;
 			break;
 		case 2://CNS
 			
 				Cateye.transform.localPosition = new Vector3(101f,-42f,0f);
 			
-			label.mainTexture = m_Title_CNS;
+			title.mainTexture = m_Title_CNS;
 			break;
 		}
 	}

@@ -275,26 +275,26 @@ public class ChangeClothButton : MonoBehaviour {
 
     public void ChangeButtonSprite()
     {
-        GameObject[] goArray = null;
+        GameObject[] clothes = null;
         PlayerPrefs.SetInt("ClothButtonIndex", Cloth_index);
         ClothesButtonIndex = PlayerPrefs.GetInt("ClothButtonIndex");
         PlayerPrefs.Save();
-        if (goArray == null)
+        if (clothes == null)
         {
-            // The null check always passes, since goArray is set to null just above.
-            goArray = GameObject.FindGameObjectsWithTag("Cloth");
+            // The null check always passes, since clothes is set to null just above.
+            clothes = GameObject.FindGameObjectsWithTag("Cloth");
         }
-        foreach (GameObject goo in goArray)
+        foreach (GameObject cloth in clothes)
         {
-            if (goo.GetComponent<ChangeClothButton>().Cloth_index != ClothesButtonIndex && goo.GetComponent<ChangeClothButton>().Cloth_Unlock == 1)
+            if (cloth.GetComponent<ChangeClothButton>().Cloth_index != ClothesButtonIndex && cloth.GetComponent<ChangeClothButton>().Cloth_Unlock == 1)
             {
-                goo.GetComponent<Image>().sprite = UnChoosedSprite;
-                goo.GetComponent<ChangeClothButton>().Equip.SetActive(false);
+                cloth.GetComponent<Image>().sprite = UnChoosedSprite;
+                cloth.GetComponent<ChangeClothButton>().Equip.SetActive(false);
             }
-            if (ClothesButtonIndex == goo.GetComponent<ChangeClothButton>().Cloth_index)
+            if (ClothesButtonIndex == cloth.GetComponent<ChangeClothButton>().Cloth_index)
             {
-                goo.GetComponent<Image>().sprite = ChoosedSprite;
-                goo.GetComponent<ChangeClothButton>().Equip.SetActive(true);
+                cloth.GetComponent<Image>().sprite = ChoosedSprite;
+                cloth.GetComponent<ChangeClothButton>().Equip.SetActive(true);
             }
         }
     }

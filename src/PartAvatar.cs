@@ -115,13 +115,13 @@ public class PartAvatar : MonoBehaviour
 
         //コピーして作成する
 
-        var m_modelGameObject = m_modelList[(int)part][index] as GameObject;
+        var modelGameObject = m_modelList[(int)part][index] as GameObject;
         // The prefab is instantiated only to read its renderer, then destroyed below; the target
         // keeps the shared mesh and copied materials.
-        m_modelGameObject = Instantiate(m_modelGameObject) as GameObject;
+        modelGameObject = Instantiate(modelGameObject) as GameObject;
 
 
-        var model = m_modelGameObject.GetComponentInChildren<SkinnedMeshRenderer>();
+        var model = modelGameObject.GetComponentInChildren<SkinnedMeshRenderer>();
 
 
         var trans = new List<Transform>();
@@ -144,7 +144,7 @@ public class PartAvatar : MonoBehaviour
         m_targetRenderers[part].sharedMesh = model.sharedMesh;
         m_targetRenderers[part].materials = model.materials;
 
-        Destroy(m_modelGameObject);
+        Destroy(modelGameObject);
     }
 
 
@@ -155,16 +155,16 @@ public class PartAvatar : MonoBehaviour
     {
         //コピーして作成する
 
-        var m_modelGameObject = m_modelList[(int)part][index] as GameObject;
+        var modelGameObject = m_modelList[(int)part][index] as GameObject;
 
-        m_modelGameObject = Instantiate(m_modelGameObject) as GameObject;
+        modelGameObject = Instantiate(modelGameObject) as GameObject;
 
-        var model = m_modelGameObject.GetComponent<SkinnedMeshRenderer>();
+        var model = modelGameObject.GetComponent<SkinnedMeshRenderer>();
 
         
         // Falls back to the temporary copy's transform if no "Bip001 Head" exists, which is
         // destroyed at the end of this method.
-        Transform   trans = m_modelGameObject.transform;
+        Transform   trans = modelGameObject.transform;
 
         foreach (Transform tr in m_targetBones)
         {
@@ -179,7 +179,7 @@ public class PartAvatar : MonoBehaviour
         m_targetRenderers[part].sharedMesh = model.sharedMesh;
         m_targetRenderers[part].materials = model.materials;
 
-        Destroy(m_modelGameObject);
+        Destroy(modelGameObject);
     }
 
     //バスとサイズの調整

@@ -76,7 +76,7 @@ public void ToChinese()
 		
 	CurrentLanguage = "Chinese";	
 	PlayerPrefs.SetString("Language", CurrentLanguage);	
-	GameObject[] testtext = null ;
+	GameObject[] charactors = null ;
 	FindAllText();
 	
 	for(int i=0;i<BtnObject.Length;i++)
@@ -100,22 +100,21 @@ public void ToChinese()
 		}
 	}
 	
-		if(testtext == null)
+		if(charactors == null)
 		{
-			testtext = GameObject.FindGameObjectsWithTag("Charactor");
+			charactors = GameObject.FindGameObjectsWithTag("Charactor");
 		}
 		
-		foreach(GameObject text in testtext)
+		foreach(GameObject charactor in charactors)
 		{
 			// Every "Charactor"-tagged object must carry ChangeCharactorButton, or this throws.
-			text.GetComponent<ChangeCharactorButton>().NameLocallize();
+			charactor.GetComponent<ChangeCharactorButton>().NameLocallize();
 			
 		}
 		
 	if(GameObject.Find("StartMenu(Clone)") != null)
 	{
-		// The index passed matches the button order: 0 Chinese, 1 English, 2 Simplified Chinese.
-		CSStartMenu.Instance.Localize(0);
+		CSStartMenu.Instance.Localize(EnmLocalize.Chinese);
 	}
 	
 		
@@ -128,7 +127,7 @@ public void ToEnglish()
 	CurrentLanguage = "English";
 	PlayerPrefs.SetString("Language", CurrentLanguage);
 		
-	GameObject[] testtext = null ;
+	GameObject[] charactors = null ;
 	
 	for(int i=0;i<BtnObject.Length;i++)
 			BtnObject[i].GetComponent<Image>().sprite = UnChoosedSprite;
@@ -152,19 +151,19 @@ public void ToEnglish()
 			
 	}
 	
-		if(testtext == null)
+		if(charactors == null)
 		{
-			testtext = GameObject.FindGameObjectsWithTag("Charactor");
+			charactors = GameObject.FindGameObjectsWithTag("Charactor");
 		}
 		
-		foreach(GameObject text in testtext)
+		foreach(GameObject charactor in charactors)
 		{
-			text.GetComponent<ChangeCharactorButton>().NameLocallize();
+			charactor.GetComponent<ChangeCharactorButton>().NameLocallize();
 		}
 		
 	if(GameObject.Find("StartMenu(Clone)") != null)
 	{
-		CSStartMenu.Instance.Localize(1);
+		CSStartMenu.Instance.Localize(EnmLocalize.English);
 	}
 		
 	
@@ -176,7 +175,7 @@ public void ToEnglish()
 	CurrentLanguage = "SimplifiedChinese";
 	PlayerPrefs.SetString("Language", CurrentLanguage);
 		
-	GameObject[] testtext = null ;
+	GameObject[] charactors = null ;
 		
 	FindAllText();
 		
@@ -202,20 +201,20 @@ public void ToEnglish()
 			
 	}
 
-		if(testtext == null)
+		if(charactors == null)
 		{
-			testtext = GameObject.FindGameObjectsWithTag("Charactor");
+			charactors = GameObject.FindGameObjectsWithTag("Charactor");
 		}
 		
-		foreach(GameObject text in testtext)
+		foreach(GameObject charactor in charactors)
 		{
-			text.GetComponent<ChangeCharactorButton>().NameLocallize();
+			charactor.GetComponent<ChangeCharactorButton>().NameLocallize();
 			
 		}
 		
 	if(GameObject.Find("StartMenu(Clone)") != null)
 	{
-		CSStartMenu.Instance.Localize(2);
+		CSStartMenu.Instance.Localize(EnmLocalize.SimplifiedChinese);
 	}
 		
 	}
@@ -234,12 +233,12 @@ void FindAllText()
 		string data = LanguageTextFile.text;
 		// Splitting on "\n" alone leaves a trailing "\r" in the last column when the file has CRLF
 		// line endings.
-		textLineSplit = data.Split("\n"[0]);
+		textLineSplit = data.Split('\n');
 		 
 		// Starts at 1 to skip the header row.
 		for(int i=1;i<textLineSplit.Length;i++)
 		{
-			textCharSplit = textLineSplit[i].Split("\t"[0]);
+			textCharSplit = textLineSplit[i].Split('\t');
 			// Rows with fewer than four columns, such as blank lines, are skipped.
 			if(textCharSplit.Length < 4)
 				continue;
