@@ -70,10 +70,10 @@ public class CSCommonDefineScript : MonoBehaviour
 
         // These are ratios against a 1024x768 reference, with their inverses in z and w. For
         // example, 2048 wide gives x 2 and z 0.5.
-        m_ScreenScale.x = (float)Screen.width / 1024.0f;
-        m_ScreenScale.y = (float)Screen.height / 768.0f;
-        m_ScreenScale.z = 1024.0f / (float)Screen.width;
-        m_ScreenScale.w = 768.0f / (float)Screen.height;
+        m_ScreenScale.x = Screen.width / 1024.0f;
+        m_ScreenScale.y = Screen.height / 768.0f;
+        m_ScreenScale.z = 1024.0f / Screen.width;
+        m_ScreenScale.w = 768.0f / Screen.height;
 
         // This is integer division before the float store, so odd sizes round down. For example, a
         // width of 1081 gives 540.

@@ -49,11 +49,9 @@ public class CSGameModuleScript : CSModuleBaseScript
 		
 		CSGameManager.Instance.CreateKirara();
 		
-		UIPanel _panel = CSFadeSystemScript.Instance.m_MyPanel.GetComponent<UIPanel>();
-		
 		// If the fade overlay is visible, the voices wait for the fade-out to finish; otherwise
 		// they play right away.
-		if(_panel.alpha != 0)
+		if(CSFadeSystemScript.Instance.m_MyPanel.alpha != 0)
 		{
 			CSFadeSystemScript.Instance.FadeOut(FadeOutFinish ,0.2f);	
 		}

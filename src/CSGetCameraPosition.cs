@@ -32,15 +32,13 @@ public class CSGetCameraPosition : MonoBehaviour
 	public Vector2 V2Position () 
 	{
 		// Screen position of the target, so UI elements can be laid over it.
-		Vector2 fingerPosition = (Vector2)this.camera.WorldToScreenPoint (target.position);
-		return fingerPosition;
+		return this.camera.WorldToScreenPoint (target.position);
 	}
 
 	// 위치를 잡기 위한 보정 NGUI 적용
 	public Vector3 V3Position ()
 	{
-		Vector3 fingerPosition = this.camera.WorldToScreenPoint (target.position);
-		return fingerPosition;
+		return this.camera.WorldToScreenPoint (target.position);
 	}
 
 	// 게임시작 위치

@@ -90,14 +90,11 @@ public class CSUIPanelControl : MonoBehaviour
 	/// </summary>
 	void HidePanel(GameObject objInstance)
 	{
-		GameObject obj = null;
-		obj = objInstance;
-		objInstance = null;
-		if(obj == null)
+		if(objInstance == null)
 		{
 			return;
 		}
-		Destroy(obj);
+		Destroy(objInstance);
         System.GC.Collect();
 
 	}

@@ -58,7 +58,7 @@ public class ChangeClothButton : MonoBehaviour {
     void Start () {
         // Both buyable and character-locked outfits show the lock sprite and hide the equip
         // marker.
-        if (Cloth_Unlock == 0 | Cloth_Unlock == 2)
+        if (Cloth_Unlock == 0 || Cloth_Unlock == 2)
         {
             OutfitPicture.GetComponent<Image>().sprite = LockSprite;
             Equip.SetActive(false);

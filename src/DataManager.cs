@@ -66,7 +66,7 @@ public class DataManager : MonoBehaviour {
 		// Fields per line are index, (unused), name, cost, unlock, split by tabs. A trailing blank
 		// line makes [0] empty, so the index parse throws.
 		for(int i = 1; i < textLineSplit.Length; i++){//第一行是概述,跳過
-			textCharSplit = textLineSplit[i].ToString().Split('\t');
+			textCharSplit = textLineSplit[i].Split('\t');
 			hair_index = textCharSplit[0];
 			hair_name = textCharSplit[2];
 			Hair_cost = int.Parse(textCharSplit[3]);
@@ -104,7 +104,7 @@ public class DataManager : MonoBehaviour {
 		clothStr = PlayerPrefs.GetString("ClothesData", "000000000000000022200000000000000001222");
 		clothStrChar = clothStr.ToCharArray();
 		for(int i = 1; i < textLineSplit.Length; i++){//第一行是概述,跳過
-			textCharSplit = textLineSplit[i].ToString().Split('\t');
+			textCharSplit = textLineSplit[i].Split('\t');
 			cloth_index = textCharSplit[0];
 			cloth_name = textCharSplit[2];
 			Cloth_cost = int.Parse(textCharSplit[3]);
@@ -139,7 +139,7 @@ public class DataManager : MonoBehaviour {
 		hatStr = PlayerPrefs.GetString("HatData", "02000000000000");
 		hatStrChar = hatStr.ToCharArray();
 		for(int i = 1; i < textLineSplit.Length; i++){//第一行是概述,跳過
-			textCharSplit = textLineSplit[i].ToString().Split('\t');
+			textCharSplit = textLineSplit[i].Split('\t');
 			hat_index = textCharSplit[0];
 			hat_name = textCharSplit[2];
 			Hat_cost = int.Parse(textCharSplit[3]);
@@ -178,7 +178,7 @@ public class DataManager : MonoBehaviour {
 		charStr = PlayerPrefs.GetString("CharactorData", "0001000");
 		charStrChar = charStr.ToCharArray();
 		for(int i = 1; i < textLineSplit.Length; i++){//第一行是概述,跳過
-			textCharSplit = textLineSplit[i].ToString().Split('\t');
+			textCharSplit = textLineSplit[i].Split('\t');
 			charactor_name = textCharSplit[0];
 			charactor_type = textCharSplit[1];
 			everstar = int.Parse(textCharSplit[2]);
@@ -212,7 +212,7 @@ public class DataManager : MonoBehaviour {
 		// Every data row is visited. The last row's value ends up on screen, and the seed is only
 		// used when PlayerMoney is absent.
 		for(int i = 1; i < textLineSplit.Length; i++){//第一行是概述,跳過
-			textCharSplit = textLineSplit[i].ToString().Split('\t');
+			textCharSplit = textLineSplit[i].Split('\t');
 			if(!PlayerPrefs.HasKey("PlayerMoney")){//若無PlayerMoney
 				money = textCharSplit[0];
 				PlayerPrefs.SetString("PlayerMoney", money);

@@ -36,7 +36,7 @@ public class GoToDressButton : MonoBehaviour {
 	public void ChangeCloth()
 	{
 		RewardPanel = GameObject.FindGameObjectWithTag("RewardPanel");
-		RewardPanel.GetComponent<Transform>().position = new Vector3(1000, 0, 0);;
+		RewardPanel.GetComponent<Transform>().position = new Vector3(1000, 0, 0);
 		
 		player = GameObject.FindGameObjectWithTag("Player");//查找場景中Player的位置，用來換洗衣服的function
 		// 0 is the animator state used while dressing. DressingPanelBack later restores the saved

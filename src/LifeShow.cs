@@ -28,7 +28,7 @@ public class LifeShow : MonoBehaviour {
 				min = Mathf.Floor(PlayerPrefs.GetInt("passTime")/60);
 				sec = PlayerPrefs.GetInt("passTime")%60;
 				// Example: passTime 125 gives min 2, sec 5, shown as "17:54".
-				lifeCount = (19-min).ToString("00")+":"+((int)(59-sec)).ToString("00");
+				lifeCount = (19-min).ToString("00")+":"+(59-sec).ToString("00");
 				gameObject.GetComponent<UnityEngine.UI.Text> ().text = lifeCount;
 			}
 		}

@@ -189,7 +189,6 @@ public class PartAvatar : MonoBehaviour
         // order.
         m_targetRenderers[PART.BODY].SetBlendShapeWeight(index, size);
 
-        SkinnedMeshRenderer targetCloth = m_targetRenderers[PART.CLOTHES];
         if (m_targetRenderers[PART.CLOTHES] != null && m_targetRenderers[PART.CLOTHES].sharedMesh != null)
         {
             // Writes only when the weight differs, to skip redundant updates.
