@@ -1,4 +1,4 @@
-// Builds, in code, the scene and the prefabs the game's scripts expect (scene-inventory.md).
+// Builds, in code, the scene and the prefabs the game's scripts expect.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;

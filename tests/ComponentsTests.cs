@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 15 and 18-25 of JOBS.md: sound, effects, athlete, dialog, log console, background and
-// camera, promo link, inventory example and the small pieces.
+// Sound, effects, athlete, dialog, log console, background and camera, promo link, inventory
+// example and the small pieces.
 public class ComponentsTests
 {
     static T Wired<T>(string name, Action<T> wire) where T : Component

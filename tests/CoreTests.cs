@@ -5,7 +5,7 @@ using Holoville.HOTween;
 using UnityEngine;
 using Xunit;
 
-public class CoreJobsTests
+public class CoreTests
 {
     static CSModuleControlScript Modules()
     {
@@ -267,7 +267,7 @@ public class CoreJobsTests
     public void HighScoreIsKeptInThePlayerPrefs()
     {
         Fresh.Reset();
-        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "corejobs-" + System.Guid.NewGuid() + ".prefs");
+        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "core-" + System.Guid.NewGuid() + ".prefs");
         Assert.Equal(0f, CSPlayerDataScript.LoadHiScore());
         CSSaveData.HiScore = 4f;
         CSSaveData.LoadHiScore();
