@@ -9,7 +9,7 @@ public class CSSaveData : MonoBehaviour
     LoadHiScore();
   }
 
-  public static void SaveHiScroe()
+  public static void SaveHiScore()
   {
     PlayerPrefs.SetFloat("HiScore", HiScore);
   }

@@ -49,7 +49,7 @@ public class KiraraAnimator: MonoBehaviour
 	/// Clears every parameter before forcing Idle, so the controller cannot leave Idle right away
 	/// on a stale flag.
 	/// </summary>
-	public static void RestAnimator()
+	public static void ResetAnimator()
 	{
 		StartRotate(false);
         Throwing(false);

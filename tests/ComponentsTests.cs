@@ -557,7 +557,7 @@ public class ComponentsTests
         Assert.True(KiraraAnimator.IsPlaying() > 0);
         Assert.Equal(animator.GetCurrentAnimatorStateInfo(0).normalizedTime, KiraraAnimator.IsPlaying());
 
-        KiraraAnimator.RestAnimator();
+        KiraraAnimator.ResetAnimator();
         Assert.False(KiraraAnimator.IsStart() || KiraraAnimator.IsThrow() || KiraraAnimator.IsSuccess() || animator.GetBool("IsReward"));
         Assert.Equal(new[] { 0f, 0f }, new[] { animator.GetFloat("RoSpeed"), animator.GetFloat("Fail") });
         Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Idle"));

@@ -280,7 +280,7 @@ public class CoreTests
         Fresh.Frames(0.1f);
         Assert.Equal(12.5f, CSSaveData.HiScore);
         CSSaveData.HiScore = 20f;
-        CSSaveData.SaveHiScroe();
+        CSSaveData.SaveHiScore();
         Assert.Equal(20f, CSPlayerDataScript.LoadHiScore());
         Assert.Empty(Debug.Errors);
     }
