@@ -187,7 +187,7 @@ public class CSCommonFunctionScript : MonoBehaviour
         obj.localScale = Vector3.zero;
     }
 
-    public static Component GetCompomentDownward(Transform trans, System.Type type)
+    public static Component GetComponentDownward(Transform trans, System.Type type)
     {
         Component found = null;
 
@@ -204,7 +204,7 @@ public class CSCommonFunctionScript : MonoBehaviour
 
         foreach (Transform child in trans)
         {
-            found = GetCompomentDownward(child, type);
+            found = GetComponentDownward(child, type);
             if (found != null)
             {
                 return found;

@@ -106,7 +106,7 @@ public class KiraraAnimator: MonoBehaviour
         return stateInfo.IsName("TurnRound");
     }
 
-    public static bool IsRotateing()
+    public static bool IsRotating()
     {
         stateInfo = UseAnimator.GetCurrentAnimatorStateInfo(0);
         return stateInfo.IsName("RotateTree");

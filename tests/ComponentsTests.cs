@@ -546,7 +546,7 @@ public class ComponentsTests
         Assert.True(animator.GetBool("IsReward"));
         Assert.Equal(new[] { 0.7f, 2f }, new[] { animator.GetFloat("RoSpeed"), animator.GetFloat("Fail") });
 
-        Func<string> state = () => string.Concat(new[] { KiraraAnimator.IsRotateing(), KiraraAnimator.IsThrowToWatching(), KiraraAnimator.IsWatching(), KiraraAnimator.IsTurnRound() }.Select(b => b ? "1" : "0"));
+        Func<string> state = () => string.Concat(new[] { KiraraAnimator.IsRotating(), KiraraAnimator.IsThrowToWatching(), KiraraAnimator.IsWatching(), KiraraAnimator.IsTurnRound() }.Select(b => b ? "1" : "0"));
         string[] states = new[] { "RotateTree", "Throw", "Watching", "TurnRound" }.Select(name =>
         {
             animator.Play(name);

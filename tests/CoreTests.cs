@@ -165,7 +165,7 @@ public class CoreTests
         Assert.Same(body, CSCommonFunctionScript.GetParentByContains(hand, "od"));
         Assert.Same(root, CSCommonFunctionScript.GetParentByEquals(hand, "Kirara"));
         Assert.Null(CSCommonFunctionScript.GetParentByEquals(body, "Hat"));
-        Assert.Same(label, CSCommonFunctionScript.GetCompomentDownward(root, typeof(UILabel)));
+        Assert.Same(label, CSCommonFunctionScript.GetComponentDownward(root, typeof(UILabel)));
         CSCommonFunctionScript.SetLayerRecursively(root, 8);
         Assert.All(new[] { root, body, arm, hand, hat }, t => Assert.Equal(8, t.gameObject.layer));
         Fresh.Frames(0.1f);
